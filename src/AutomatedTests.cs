@@ -8,18 +8,13 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using AxMSTSCLib;
-using MSTSCLib;
 
 using log4net;
 using XenAPI;
-using CookComputing.XmlRpc;
 using XenAdmin.Core;
 using XenAdmin.Controls;
 using XenAdmin.Model;
 using XenAdmin.Network;
-using XenAdmin.Commands;
-using XenAdmin.Alerts;
 using XenAdmin.Dialogs;
 using XenAdmin.Actions;
 using XenAdmin.Wizards;

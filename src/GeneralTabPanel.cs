@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using XenAdmin.Core;
 using XenAPI;
-using CookComputing.XmlRpc;
 using System.ComponentModel;
 
 using XenAdmin.Model;

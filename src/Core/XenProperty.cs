@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Reflection;
-using XenAdmin.Commands;
 using XenAdmin.Model;
 using XenAPI;
 

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using XenAPI;
 using XenAdmin;
 using XenAdmin.Model;
-using XenAdmin.Commands;
 using System.Windows.Forms;
 using log4net;
 

@@ -1,0 +1,117 @@
+namespace XenAdmin
+{
+    partial class MainWindow
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.menuStrip = new System.Windows.Forms.MenuStrip();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.splitContainer = new System.Windows.Forms.SplitContainer();
+            this.treeView = new System.Windows.Forms.TreeView();
+            this.TheTabControl = new System.Windows.Forms.TabControl();
+            this.TabPageHome = new System.Windows.Forms.TabPage();
+            this.TabPageHistory = new System.Windows.Forms.TabPage();
+            this.menuStrip.SuspendLayout();
+            this.splitContainer.Panel1.SuspendLayout();
+            this.splitContainer.Panel2.SuspendLayout();
+            this.splitContainer.SuspendLayout();
+            this.TheTabControl.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem});
+            this.menuStrip.Name = "menuStrip";
+            // 
+            // fileToolStripMenuItem
+            // 
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.exitToolStripMenuItem});
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Text = "&File";
+            // 
+            // exitToolStripMenuItem
+            // 
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // splitContainer
+            // 
+            this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer.Name = "splitContainer";
+            this.splitContainer.Panel1.Controls.Add(this.treeView);
+            this.splitContainer.Panel2.Controls.Add(this.TheTabControl);
+            this.splitContainer.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitContainer.Size = new System.Drawing.Size(1000, 656);
+            this.splitContainer.SplitterDistance = 260;
+            // 
+            // treeView
+            // 
+            this.treeView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.treeView.HideSelection = false;
+            this.treeView.Name = "treeView";
+            // 
+            // TheTabControl
+            // 
+            this.TheTabControl.Controls.Add(this.TabPageHome);
+            this.TheTabControl.Controls.Add(this.TabPageHistory);
+            this.TheTabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TheTabControl.Name = "TheTabControl";
+            // 
+            // TabPageHome
+            // 
+            this.TabPageHome.Name = "TabPageHome";
+            this.TabPageHome.Text = "Home";
+            // 
+            // TabPageHistory
+            // 
+            this.TabPageHistory.Name = "TabPageHistory";
+            this.TabPageHistory.Text = "Logs";
+            // 
+            // MainWindow
+            // 
+            this.ClientSize = new System.Drawing.Size(1000, 680);
+            this.Controls.Add(this.splitContainer);
+            this.Controls.Add(this.menuStrip);
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "MainWindow";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "RennoLio Admin";
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.splitContainer.Panel1.ResumeLayout(false);
+            this.splitContainer.Panel2.ResumeLayout(false);
+            this.splitContainer.ResumeLayout(false);
+            this.TheTabControl.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.MenuStrip menuStrip;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.SplitContainer splitContainer;
+        internal System.Windows.Forms.TreeView treeView;
+        internal System.Windows.Forms.TabControl TheTabControl;
+        internal System.Windows.Forms.TabPage TabPageHome;
+        internal System.Windows.Forms.TabPage TabPageHistory;
+    }
+}
