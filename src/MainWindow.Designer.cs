@@ -20,6 +20,8 @@ namespace XenAdmin
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
@@ -41,9 +43,23 @@ namespace XenAdmin
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.addServerToolStripMenuItem,
+            this.DisconnectMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
+            // 
+            // addServerToolStripMenuItem
+            // 
+            this.addServerToolStripMenuItem.Name = "addServerToolStripMenuItem";
+            this.addServerToolStripMenuItem.Text = "&Add Server...";
+            this.addServerToolStripMenuItem.Click += new System.EventHandler(this.addServerToolStripMenuItem_Click);
+            // 
+            // DisconnectMenuItem
+            // 
+            this.DisconnectMenuItem.Name = "DisconnectMenuItem";
+            this.DisconnectMenuItem.Text = "&Disconnect";
+            this.DisconnectMenuItem.Click += new System.EventHandler(this.DisconnectMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
@@ -108,6 +124,8 @@ namespace XenAdmin
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;

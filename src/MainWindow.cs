@@ -1,19 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
+using XenAdmin.Core;
+using XenAdmin.Dialogs;
+using XenAdmin.Model;
+using XenAdmin.Network;
+using XenAPI;
 
 namespace XenAdmin
 {
     public partial class MainWindow : Form
     {
+        /// <summary>
+        /// The tree's images, in ImageList order; each key is the file name of the same image in
+        /// the Images folder.
+        /// </summary>
+        public enum Icons { PoolConnected, PoolDisconnected, HostConnected, HostDisconnected, VMRunning, VMHalted, VMSuspended, SR }
+
+        private static readonly string[] IconFiles = {
+            "poolconnected_16.png", "pooldisconnected_16.png", "tree_connected_16.png", "tree_disconnected_16.png",
+            "tree_running_16.png", "tree_stopped_16.png", "tree_suspended_16.png", "storage_16.png" };
+
+        /// <summary>
+        /// The open help window, or null.
+        /// </summary>
+        internal Form ExternalHelp;
+
+        private bool treeRefreshPending;
+
         public MainWindow()
         {
             InitializeComponent();
+            ImageList images = new ImageList();
+            images.Images.Add(IconFiles[0], Properties.Resources.poolconnected_16);
+            images.Images.Add(IconFiles[1], Properties.Resources.pooldisconnected_16);
+            images.Images.Add(IconFiles[2], Properties.Resources.tree_connected_16);
+            images.Images.Add(IconFiles[3], Properties.Resources.tree_disconnected_16);
+            images.Images.Add(IconFiles[4], Properties.Resources.tree_running_16);
+            images.Images.Add(IconFiles[5], Properties.Resources.tree_stopped_16);
+            images.Images.Add(IconFiles[6], Properties.Resources.tree_suspended_16);
+            images.Images.Add(IconFiles[7], Properties.Resources.storage_16);
+            treeView.ImageList = images;
             treeView.Nodes.Add(new TreeNode("RennoLio Admin"));
             treeView.SelectedNode = treeView.Nodes[0];
         }
 
-        private void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
+        public ImageList ImageList
+        {
+            get { return treeView.ImageList; }
+        }
+
+        #region Connections and the tree
+
+        /// <summary>
+        /// Adds a connected server to the program: it is listed, and the tree follows it.
+        /// </summary>
+        internal void AddConnection(XenConnection connection)
+        {
+            Program.Globals.XenConnections.Add(connection);
+            XenModelObjectCollection c = connection.XenModelObjectCollection;
+            c.Pool.CollectionChanged += Collection_CollectionChanged;
+            c.Host.CollectionChanged += Collection_CollectionChanged;
+            c.VM.CollectionChanged += Collection_CollectionChanged;
+            c.SR.CollectionChanged += Collection_CollectionChanged;
+            connection.ConnectionStateChanged += delegate { RequestTreeRefresh(); };
+            RequestTreeRefresh();
+        }
+
+        private void Collection_CollectionChanged(object sender, CollectionChangeEventArgs e)
+        {
+            RequestTreeRefresh();
+        }
+
+        /// <summary>
+        /// Rebuilds the tree once the current batch of changes has been merged.
+        /// </summary>
+        private void RequestTreeRefresh()
+        {
+            if (treeRefreshPending)
+                return;
+            treeRefreshPending = true;
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(RefreshTree));
+            else
+                RefreshTree();
+        }
+
+        internal void RefreshTree()
+        {
+            Program.AssertOnEventThread();
+            treeRefreshPending = false;
+            object selected = treeView.SelectedNode == null ? null : treeView.SelectedNode.Tag;
+            TreeNode root = treeView.Nodes[0];
+
+            treeView.BeginUpdate();
+            root.Nodes.Clear();
+            foreach (XenConnection connection in Program.Globals.XenConnections)
+                AddConnectionNodes(root, connection);
+            treeView.ExpandAll();
+            TreeNode toSelect = FindNodeByTag(root, selected);
+            treeView.SelectedNode = toSelect ?? root;
+            treeView.EndUpdate();
+        }
+
+        private void AddConnectionNodes(TreeNode root, XenConnection connection)
+        {
+            if (!connection.IsConnected)
+            {
+                root.Nodes.Add(NewNode(connection.Hostname, connection, Icons.HostDisconnected));
+                return;
+            }
+
+            XenModelObject<Pool> pool = Helpers.GetPool(connection);
+            TreeNode top = pool == null ? root : root.Nodes.Add(pool.Local.name_label);
+            if (pool != null)
+            {
+                top.Tag = pool;
+                top.ImageIndex = top.SelectedImageIndex = (int)Icons.PoolConnected;
+            }
+
+            List<XenModelObject<Host>> hosts = new List<XenModelObject<Host>>(connection.XenModelObjectCollection.Host.Values);
+            hosts.Sort(compareHostNames);
+            List<XenModelObject<VM>> vms = new List<XenModelObject<VM>>(connection.XenModelObjectCollection.VM.Values);
+            vms.Sort(compareVMNames);
+            vms.RemoveAll(delegate(XenModelObject<VM> vm)
+            {
+                return vm.Local.is_a_template || vm.Local.is_control_domain || Program.ObjectIsHidden(vm.ServerOpaqueRef);
+            });
+
+            TreeNode parentOfHomeless = top;
+            foreach (XenModelObject<Host> host in hosts)
+            {
+                TreeNode hostNode = NewNode(host.Local.name_label, host, Icons.HostConnected);
+                top.Nodes.Add(hostNode);
+                if (pool == null)
+                    parentOfHomeless = hostNode;
+                foreach (XenModelObject<VM> vm in vms)
+                {
+                    if (VMHome(vm) == host)
+                        hostNode.Nodes.Add(NewNode(vm.Local.name_label, vm, VMIcon(vm)));
+                }
+            }
+            foreach (XenModelObject<VM> vm in vms)
+            {
+                if (VMHome(vm) == null)
+                    parentOfHomeless.Nodes.Add(NewNode(vm.Local.name_label, vm, VMIcon(vm)));
+            }
+
+            List<XenModelObject<SR>> srs = new List<XenModelObject<SR>>(connection.XenModelObjectCollection.SR.Values);
+            srs.Sort(compareSRNames);
+            foreach (XenModelObject<SR> sr in srs)
+            {
+                if (!Program.ObjectIsHidden(sr.ServerOpaqueRef))
+                    parentOfHomeless.Nodes.Add(NewNode(sr.Local.name_label, sr, Icons.SR));
+            }
+        }
+
+        private static TreeNode NewNode(string text, object tag, Icons icon)
+        {
+            TreeNode node = new TreeNode(text);
+            node.Tag = tag;
+            node.ImageIndex = node.SelectedImageIndex = (int)icon;
+            return node;
+        }
+
+        private static TreeNode FindNodeByTag(TreeNode node, object tag)
+        {
+            if (tag == null)
+                return null;
+            if (tag.Equals(node.Tag))
+                return node;
+            foreach (TreeNode child in node.Nodes)
+            {
+                TreeNode found = FindNodeByTag(child, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The model object behind a node; null for the root, a disconnected server and null.
+        /// </summary>
+        public IXenModelObject GetXenModelObject(TreeNode node)
+        {
+            return node == null ? null : node.Tag as IXenModelObject;
+        }
+
+        /// <summary>
+        /// The connection of the selected node, or null at the root.
+        /// </summary>
+        public XenConnection SelectedXenConnection
+        {
+            get
+            {
+                TreeNode node = treeView.SelectedNode;
+                if (node == null)
+                    return null;
+                IXenModelObject o = GetXenModelObject(node);
+                return o != null ? o.Connection : node.Tag as XenConnection;
+            }
+        }
+
+        public static int compareHostNames(XenModelObject<Host> a, XenModelObject<Host> b)
+        {
+            return string.Compare(a.Local.name_label, b.Local.name_label, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        public static int compareVMNames(XenModelObject<VM> a, XenModelObject<VM> b)
+        {
+            return string.Compare(a.Local.name_label, b.Local.name_label, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        public static int compareSRNames(XenModelObject<SR> a, XenModelObject<SR> b)
+        {
+            return string.Compare(a.Local.name_label, b.Local.name_label, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        /// <summary>
+        /// The host a VM runs on, or for a VM that is not running the host it is set to start on;
+        /// null when it has neither.
+        /// </summary>
+        public static XenModelObject<Host> VMHome(XenModelObject<VM> vm)
+        {
+            if (vm.Server.power_state == vm_power_state.Running || vm.Server.power_state == vm_power_state.Paused)
+                return vm.Connection.Resolve(vm.Server.resident_on);
+            return vm.Connection.Resolve(vm.Server.affinity);
+        }
+
+        public static Icons VMIcon(XenModelObject<VM> vm)
+        {
+            switch (vm.Server.power_state)
+            {
+                case vm_power_state.Running:
+                case vm_power_state.Paused:
+                    return Icons.VMRunning;
+                case vm_power_state.Suspended:
+                    return Icons.VMSuspended;
+                default:
+                    return Icons.VMHalted;
+            }
+        }
+
+        #endregion
+
+        #region Menu commands
+
+        private void addServerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (AddServerDialog dialog = new AddServerDialog())
+                dialog.ShowDialog(this);
+        }
+
+        private void DisconnectMenuItem_Click(object sender, EventArgs e)
+        {
+            XenConnection connection = SelectedXenConnection;
+            if (connection != null && connection.IsConnected)
+                connection.Disconnect();
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
+
+        #endregion
     }
 }

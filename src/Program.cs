@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
+using XenAdmin.Core;
+using XenAdmin.Model;
+using XenAdmin.Network;
 
 namespace XenAdmin
 {
@@ -15,6 +19,13 @@ namespace XenAdmin
         {
             public static MainWindow TheMainWindow;
             public static int MetricsSamples = 60;
+            public static readonly List<XenConnection> XenConnections = new List<XenConnection>();
+            internal static readonly Core.PropertyManager PropertyManager = new Core.PropertyManager();
+
+            /// <summary>
+            /// Name prefix of the objects the program creates for its own use; they are not shown.
+            /// </summary>
+            public static string GuiTempObjectPrefix = "__gui__";
         }
 
         private static Thread EventThread;
@@ -38,6 +49,21 @@ namespace XenAdmin
                 c.Invoke(d, args);
             else
                 d.DynamicInvoke(args);
+        }
+
+        /// <summary>
+        /// True for server objects the program keeps out of view: those it is still creating
+        /// under a temporary name.
+        /// </summary>
+        public static bool ObjectIsHidden(string opaqueRef)
+        {
+            foreach (XenConnection connection in Globals.XenConnections)
+            {
+                XenModelObject<XenAPI.VM> vm = connection.Resolve(new XenAPI.XenRef<XenAPI.VM>(opaqueRef));
+                if (vm != null && vm.Server.name_label != null && vm.Server.name_label.StartsWith(Globals.GuiTempObjectPrefix))
+                    return true;
+            }
+            return false;
         }
 
         public static void AssertOnEventThread()
