@@ -390,7 +390,7 @@ namespace XenAdmin
         {
             // Builds a lookup key such as "Label-host.license_params-expiry". A null result means
             // the entry is not shown.
-            return PropertyManager.GetFriendlyName(String.Format("Label-{0}-{1}", propertyName, Key));
+            return Core.PropertyManager.GetFriendlyName(String.Format("Label-{0}-{1}", propertyName, Key));
         }
 
 

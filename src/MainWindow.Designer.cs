@@ -27,11 +27,23 @@ namespace XenAdmin
             this.TheTabControl = new System.Windows.Forms.TabControl();
             this.TabPageHome = new System.Windows.Forms.TabPage();
             this.TabPageHistory = new System.Windows.Forms.TabPage();
+            this.HomeBrowser = new System.Windows.Forms.WebBrowser();
+            this.TabPageOverview = new System.Windows.Forms.TabPage();
+            this.OverviewBrowser = new System.Windows.Forms.WebBrowser();
+            this.TabPageGeneral = new System.Windows.Forms.TabPage();
+            this.TheGeneralTabPanel = new XenAdmin.GeneralTabPanel();
+            this.TabPageStorage = new System.Windows.Forms.TabPage();
+            this.TabPageNetwork = new System.Windows.Forms.TabPage();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.Panel2.SuspendLayout();
             this.splitContainer.SuspendLayout();
             this.TheTabControl.SuspendLayout();
+            this.TabPageHome.SuspendLayout();
+            this.TabPageOverview.SuspendLayout();
+            this.TabPageGeneral.SuspendLayout();
+            this.TabPageStorage.SuspendLayout();
+            this.TabPageNetwork.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
@@ -82,6 +94,7 @@ namespace XenAdmin
             this.treeView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeView.HideSelection = false;
             this.treeView.Name = "treeView";
+            this.treeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
             // 
             // TheTabControl
             // 
@@ -92,8 +105,46 @@ namespace XenAdmin
             // 
             // TabPageHome
             // 
+            this.TabPageHome.Controls.Add(this.HomeBrowser);
             this.TabPageHome.Name = "TabPageHome";
             this.TabPageHome.Text = "Home";
+            // 
+            // HomeBrowser
+            // 
+            this.HomeBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.HomeBrowser.Name = "HomeBrowser";
+            // 
+            // TabPageOverview
+            // 
+            this.TabPageOverview.Controls.Add(this.OverviewBrowser);
+            this.TabPageOverview.Name = "TabPageOverview";
+            this.TabPageOverview.Text = "Overview";
+            // 
+            // OverviewBrowser
+            // 
+            this.OverviewBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.OverviewBrowser.Name = "OverviewBrowser";
+            // 
+            // TabPageGeneral
+            // 
+            this.TabPageGeneral.Controls.Add(this.TheGeneralTabPanel);
+            this.TabPageGeneral.Name = "TabPageGeneral";
+            this.TabPageGeneral.Text = "General";
+            // 
+            // TheGeneralTabPanel
+            // 
+            this.TheGeneralTabPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TheGeneralTabPanel.Name = "TheGeneralTabPanel";
+            // 
+            // TabPageStorage
+            // 
+            this.TabPageStorage.Name = "TabPageStorage";
+            this.TabPageStorage.Text = "Storage";
+            // 
+            // TabPageNetwork
+            // 
+            this.TabPageNetwork.Name = "TabPageNetwork";
+            this.TabPageNetwork.Text = "Network";
             // 
             // TabPageHistory
             // 
@@ -115,6 +166,11 @@ namespace XenAdmin
             this.splitContainer.Panel2.ResumeLayout(false);
             this.splitContainer.ResumeLayout(false);
             this.TheTabControl.ResumeLayout(false);
+            this.TabPageHome.ResumeLayout(false);
+            this.TabPageOverview.ResumeLayout(false);
+            this.TabPageGeneral.ResumeLayout(false);
+            this.TabPageStorage.ResumeLayout(false);
+            this.TabPageNetwork.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -131,5 +187,12 @@ namespace XenAdmin
         internal System.Windows.Forms.TabControl TheTabControl;
         internal System.Windows.Forms.TabPage TabPageHome;
         internal System.Windows.Forms.TabPage TabPageHistory;
+        private System.Windows.Forms.WebBrowser HomeBrowser;
+        internal System.Windows.Forms.TabPage TabPageOverview;
+        private System.Windows.Forms.WebBrowser OverviewBrowser;
+        internal System.Windows.Forms.TabPage TabPageGeneral;
+        internal XenAdmin.GeneralTabPanel TheGeneralTabPanel;
+        internal System.Windows.Forms.TabPage TabPageStorage;
+        internal System.Windows.Forms.TabPage TabPageNetwork;
     }
 }

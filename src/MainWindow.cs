@@ -51,6 +51,142 @@ namespace XenAdmin
             get { return treeView.ImageList; }
         }
 
+        #region Tabs
+
+        /// <summary>
+        /// The page the overview HTML is shown in: the styles of its classes and the script hooks
+        /// its rows call.
+        /// </summary>
+        private const string OverviewPage = "<html><head><style type='text/css'>"
+            + "body {{ font-family: Verdana, sans-serif; font-size: 8pt; }} "
+            + ".hosttable {{ width: 100%; border-collapse: collapse; }} "
+            + ".labels {{ text-align: left; }} .name_label {{ width: 40%; }} "
+            + ".stats {{ text-align: center; }} .units {{ color: gray; text-align: center; }} "
+            + ".hand {{ cursor: pointer; }} .warning {{ color: #c00000; }} "
+            + ".vmrow {{ background-color: #f4f4f4; }} .icon {{ vertical-align: middle; }}"
+            + "</style><script type='text/javascript'>"
+            + "function GotoConsole(r) {{ window.external.SelectObject(r); }} "
+            + "function InstallTools(r) {{ window.external.SelectObject(r); }}"
+            + "</script></head><body>{0}</body></html>";
+
+        /// <summary>
+        /// Open wizards that act on one VM, by the VM's uuid, and on one connection.
+        /// </summary>
+        internal readonly Dictionary<string, Form> activeVMWizards = new Dictionary<string, Form>();
+        internal readonly Dictionary<XenConnection, Form> activePoolWizards = new Dictionary<XenConnection, Form>();
+
+        /// <summary>
+        /// The object the tabs show: that of the selected node, null at the root.
+        /// </summary>
+        private IXenModelObject shownObject;
+
+        /// <summary>
+        /// True while the tree is rebuilt; the selection is looked at once it is done.
+        /// </summary>
+        private bool refreshingTree;
+
+        public bool AllowHistorySwitch { get; set; }
+
+        private void treeView_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (refreshingTree)
+                return;
+            IXenModelObject o = GetXenModelObject(treeView.SelectedNode);
+            if (o != shownObject || TheTabControl.TabPages.Count == 0)
+            {
+                shownObject = o;
+                ShowTabs(o);
+            }
+            UpdateOverview();
+        }
+
+        /// <summary>
+        /// Shows the tabs that apply to the object and gives the object to their panels.
+        /// </summary>
+        private void ShowTabs(IXenModelObject o)
+        {
+            List<TabPage> pages = new List<TabPage>();
+            bool isSR = o is XenModelObject<SR>;
+            if (o == null)
+                pages.Add(TabPageHome);
+            else
+            {
+                if (!isSR)
+                    pages.Add(TabPageOverview);
+                pages.Add(TabPageGeneral);
+                if (!isSR)
+                {
+                    pages.Add(TabPageStorage);
+                    pages.Add(TabPageNetwork);
+                }
+            }
+            pages.Add(TabPageHistory);
+
+            TabPage selected = TheTabControl.SelectedTab;
+            TheTabControl.SuspendLayout();
+            TheTabControl.TabPages.Clear();
+            TheTabControl.TabPages.AddRange(pages.ToArray());
+            if (selected != null && pages.Contains(selected))
+                TheTabControl.SelectedTab = selected;
+            TheTabControl.ResumeLayout();
+
+            if (o == null)
+                return;
+            TheGeneralTabPanel.XenModelObject = o;
+            TheGeneralTabPanel.XenConnection = o.Connection;
+            TheGeneralTabPanel.BuildList();
+        }
+
+        private void UpdateOverview()
+        {
+            IXenModelObject o = shownObject;
+            if (o is XenModelObject<SR>)
+                return;
+            string html = OverviewHtml.GenerateContents(o == null ? null : o.Connection,
+                o as XenModelObject<Pool>, o as XenModelObject<Host>, o as XenModelObject<VM>);
+            WebBrowser browser = o == null ? HomeBrowser : OverviewBrowser;
+            if (browser.ObjectForScripting == null)
+                browser.ObjectForScripting = new OverviewScripting(this);
+            browser.DocumentText = string.Format(OverviewPage, html);
+        }
+
+        /// <summary>
+        /// What the overview's script hooks reach: clicking a row selects its object.
+        /// </summary>
+        [System.Runtime.InteropServices.ComVisible(true)]
+        public class OverviewScripting
+        {
+            private readonly MainWindow window;
+
+            internal OverviewScripting(MainWindow window)
+            {
+                this.window = window;
+            }
+
+            public void SelectObject(string opaqueRef)
+            {
+                TreeNode node = window.FindNodeByRef(window.treeView.Nodes[0], opaqueRef);
+                if (node != null)
+                    window.treeView.SelectedNode = node;
+            }
+        }
+
+        private TreeNode FindNodeByRef(TreeNode node, string opaqueRef)
+        {
+            IXenModelObject o = GetXenModelObject(node);
+            if (o != null && o.ServerOpaqueRef == opaqueRef)
+                return node;
+            foreach (TreeNode child in node.Nodes)
+            {
+                TreeNode found = FindNodeByRef(child, opaqueRef);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        #endregion
+
         #region Connections and the tree
 
         /// <summary>
@@ -94,6 +230,7 @@ namespace XenAdmin
             object selected = treeView.SelectedNode == null ? null : treeView.SelectedNode.Tag;
             TreeNode root = treeView.Nodes[0];
 
+            refreshingTree = true;
             treeView.BeginUpdate();
             root.Nodes.Clear();
             foreach (XenConnection connection in Program.Globals.XenConnections)
@@ -102,6 +239,8 @@ namespace XenAdmin
             TreeNode toSelect = FindNodeByTag(root, selected);
             treeView.SelectedNode = toSelect ?? root;
             treeView.EndUpdate();
+            refreshingTree = false;
+            treeView_AfterSelect(treeView, null);
         }
 
         private void AddConnectionNodes(TreeNode root, XenConnection connection)

@@ -52,6 +52,15 @@ namespace XenAdmin
         }
 
         /// <summary>
+        /// The location of a folder shipped next to the program, e.g. the Images folder the
+        /// overview pages load their pictures from.
+        /// </summary>
+        public static Uri UriOfResource(string name)
+        {
+            return new Uri(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name));
+        }
+
+        /// <summary>
         /// True for server objects the program keeps out of view: those it is still creating
         /// under a temporary name.
         /// </summary>

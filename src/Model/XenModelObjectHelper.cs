@@ -13,12 +13,12 @@ namespace XenAdmin.Model
 {
     static class XenModelObjectHelper
     {
-        public static string GetName(XenModelObject<VM> vm)
+        public static string GetName(this XenModelObject<VM> vm)
         {
             return vm.Local.name_label;
         }
 
-        public static string GetDescription(XenModelObject<VM> vm)
+        public static string GetDescription(this XenModelObject<VM> vm)
         {
             return vm.Local.name_description;
         }
