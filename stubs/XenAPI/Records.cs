@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using XenAdmin.Core;
 
 namespace XenAPI
 {
@@ -24,20 +25,25 @@ namespace XenAPI
     {
         public string uuid { get { return _uuid; } set { Set(ref _uuid, value); } }
         private string _uuid;
+        [XenProperty("host.name_label", null)]
         public string name_label { get { return _name_label; } set { Set(ref _name_label, value); } }
         private string _name_label;
+        [XenProperty("host.name_description", null)]
         public string name_description { get { return _name_description; } set { Set(ref _name_description, value); } }
         private string _name_description;
         public string address { get { return _address; } set { Set(ref _address, value); } }
         private string _address;
         public string hostname { get { return _hostname; } set { Set(ref _hostname, value); } }
         private string _hostname;
+        [XenProperty("host.host_CPUs", "CPU & Memory")]
         public List<XenRef<Host_cpu>> host_CPUs { get { return _host_CPUs; } set { Set(ref _host_CPUs, value); } }
         private List<XenRef<Host_cpu>> _host_CPUs;
         public XenRef<Host_metrics> metrics { get { return _metrics; } set { Set(ref _metrics, value); } }
         private XenRef<Host_metrics> _metrics;
+        [XenProperty("host.software_version", null)]
         public Dictionary<string, string> software_version { get { return _software_version; } set { Set(ref _software_version, value); } }
         private Dictionary<string, string> _software_version;
+        [XenProperty("host.license_params", null)]
         public Dictionary<string, string> license_params { get { return _license_params; } set { Set(ref _license_params, value); } }
         private Dictionary<string, string> _license_params;
         public List<XenRef<VM>> resident_VMs { get { return _resident_VMs; } set { Set(ref _resident_VMs, value); } }
@@ -384,8 +390,10 @@ namespace XenAPI
         private XenRef<Host> _affinity;
         public long VCPUs_max { get { return _VCPUs_max; } set { Set(ref _VCPUs_max, value); } }
         private long _VCPUs_max;
+        [XenProperty("vm.VCPUs_at_startup", "CPU & Memory")]
         public long VCPUs_at_startup { get { return _VCPUs_at_startup; } set { Set(ref _VCPUs_at_startup, value); } }
         private long _VCPUs_at_startup;
+        [XenProperty("vm.memory_static_max", "CPU & Memory", Suffix = "MB")]
         public long memory_static_max { get { return _memory_static_max; } set { Set(ref _memory_static_max, value); } }
         private long _memory_static_max;
         public long memory_dynamic_max { get { return _memory_dynamic_max; } set { Set(ref _memory_dynamic_max, value); } }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using XenAdmin.Dialogs;
 using XenAdmin.DotNetVnc;
 using Xunit;
 
@@ -16,6 +17,52 @@ namespace XenAdmin.Tests
                 Assert.Equal(new[] { "Home", "Logs" },
                     window.TheTabControl.Controls.Cast<TabPage>().Select(t => t.Text).ToArray());
             }
+        }
+
+        [Fact]
+        public void AddServerConnectsOnTheRightPasswordOnly()
+        {
+            using (var window = new MainWindow())
+            {
+                window.CreateControl();
+                var handle = window.Handle;
+                Program.Globals.TheMainWindow = window;
+                try
+                {
+                    var dialog = new AddServerDialog();
+                    dialog.Show();
+                    dialog.ServerNameComboBox.Text = TestServer.Host;
+                    dialog.PasswordTextBox.Text = "wrong";
+                    Click(dialog, "AddButton_Click");
+                    TestServer.WaitUntil(() => dialog.ErrorLabel.Text.Length > 0);
+                    Assert.Contains(ConnectionErrorMessages.ERROR_AUTHENTICATION, dialog.ErrorLabel.Text);
+                    Assert.Empty(window.treeView.Nodes[0].Nodes);
+
+                    dialog.PasswordTextBox.Text = "password";
+                    Click(dialog, "AddButton_Click");
+                    TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes.Count > 0);
+                    TreeNode host = window.treeView.Nodes[0].Nodes[0];
+                    Assert.Equal(TestServer.Host, host.Text);
+                    Assert.Contains(host.Nodes.Cast<TreeNode>(), n => n.Text == "Debian Web");
+                    Assert.DoesNotContain(host.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("Debian Etch"));
+                    Assert.Null(AddServerDialog.TheAddServerDialog);
+
+                    window.treeView.SelectedNode = host;
+                    Click(window, "DisconnectMenuItem_Click");
+                    TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Tag is Network.XenConnection);
+                }
+                finally
+                {
+                    Program.Globals.XenConnections.Clear();
+                    Program.Globals.TheMainWindow = null;
+                }
+            }
+        }
+
+        internal static void Click(object target, string handler)
+        {
+            target.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                .Invoke(target, new object[] { null, null });
         }
 
         [Fact]

@@ -4,6 +4,8 @@ using System.Threading;
 using System.Windows.Forms;
 using XenAdmin.Network;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace XenAdmin.Tests
 {
     /// <summary>
