@@ -76,9 +76,9 @@ namespace XenAdmin
 
                     foreach (XenConnection connection in Program.Globals.XenConnections)
                     {
-                        // A connection with a pool record is drawn as a pool with its hosts nested
+                        // A connection that is a pool is drawn as a pool with its hosts nested
                         // under it. Otherwise each of its hosts is drawn at the top level.
-                        if (connection.XenModelObjectCollection.Pool.Count > 0)
+                        if (Helpers.GetPool(connection) != null)
                         {
                             RenderPoolOverview(html, imageBase, connection, Helpers.GetPool(connection));
                         }

@@ -1,0 +1,151 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using XenAdmin.Core;
+using XenAdmin.Model;
+using XenAdmin.Network;
+using XenAPI;
+using Xunit;
+
+namespace XenAdmin.Tests
+{
+    public class TabTests
+    {
+        /// <summary>
+        /// Runs body with a main window connected to the given stand-in servers.
+        /// </summary>
+        private static void WithWindow(Action<MainWindow, XenConnection[]> body, params string[] servers)
+        {
+            using (var window = new MainWindow())
+            {
+                window.Show();
+                Program.Globals.TheMainWindow = window;
+                try
+                {
+                    XenConnection[] connections = servers.Select(TestServer.Connect).ToArray();
+                    foreach (XenConnection c in connections)
+                        window.AddConnection(c);
+                    TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes.Count == connections.Length);
+                    body(window, connections);
+                }
+                finally
+                {
+                    Program.Globals.XenConnections.Clear();
+                    Program.Globals.TheMainWindow = null;
+                }
+            }
+        }
+
+        private static XenModelObject<VM> VMNamed(XenConnection c, string name)
+        {
+            return c.XenModelObjectCollection.VM.Values.Single(v => v.Server.name_label == name);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Select(MainWindow window, IXenModelObject o)
+        {
+            window.treeView.SelectedNode = FindNode(window.treeView.Nodes[0], o);
+        }
+
+        private static TreeNode FindNode(TreeNode node, object tag)
+        {
+            if (node.Tag == tag)
+                return node;
+            return node.Nodes.Cast<TreeNode>().Select(n => FindNode(n, tag)).FirstOrDefault(n => n != null);
+        }
+
+        private static string[] Lines(GeneralTabPanel panel, string list)
+        {
+            return Field<SettingsPanels.ListBoxPanel>(panel, list).TheListBox.Items.Cast<string>().ToArray();
+        }
+
+        [Fact]
+        public void OverviewShowsHostVmAndAllConnections()
+        {
+            WithWindow((window, c) =>
+            {
+                XenModelObject<Host> host = c[0].XenModelObjectCollection.Host.Values.Single();
+                string hostHtml = OverviewHtml.GenerateContents(c[0], null, host, null);
+                // CPU: (0.12 + 0.05) / 2; network: eth0 14.2 + 9.7 and eth1 0.8 + 0.3 KB/s.
+                Assert.Contains("<b>lab-host1</b><br/>Default install</td><td class='stats'><img src='" + Program.UriOfResource("Images") + "/usagebar_1.png'/><br/>8%", hostHtml);
+                Assert.Contains("<td class='stats'>-</td><td class='stats'>12/24</td>", hostHtml);
+                Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(hostHtml, "class='vmrow'").Count);
+                Assert.DoesNotContain("Control domain", hostHtml);
+
+                string vmHtml = OverviewHtml.GenerateContents(c[0], null, null, VMNamed(c[0], "Debian Web"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(vmHtml, "<tr class='vmrow'>"));
+                Assert.Contains("<b>Debian Web</b><br/>Intranet web server</td>", vmHtml);
+                Assert.Contains("21%", vmHtml);
+                Assert.Contains("67%</td><td class='stats'>48/48</td><td class='stats'>9/9</td>", vmHtml);
+
+                string all = OverviewHtml.GenerateContents(null, null, null, null);
+                foreach (string name in new[] { "lab-host1", "Lab Pool", "lab-pool1", "lab-pool2", "Mail Server", "Test VM" })
+                    Assert.Contains("<b>" + name + "</b>", all);
+                Assert.Contains("InstallTools(", all);
+            }, TestServer.Host, TestServer.Pool);
+        }
+
+        [Fact]
+        public void GeneralTabListsHostDetailsInOrder()
+        {
+            WithWindow((window, c) =>
+            {
+                XenModelObject<Host> host = c[0].XenModelObjectCollection.Host.Values.Single();
+                Select(window, host);
+                Assert.Equal(new[] { "Overview", "General", "Storage", "Network", "Logs" },
+                    window.TheTabControl.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray());
+                GeneralTabPanel panel = window.TheGeneralTabPanel;
+
+                string[] cpus = Lines(panel, "listBoxPanelCPU");
+                Assert.Equal(8, cpus.Length);
+                Assert.Equal(string.Format(ConnectionErrorMessages.GENERAL_CPU_NUMBER, 0), cpus[0]);
+                Assert.Equal(string.Format(ConnectionErrorMessages.GENERAL_CPU_NUMBER, 1), cpus[4]);
+                Assert.Equal(string.Format(ConnectionErrorMessages.GENERAL_CPU_VENDOR, "GenuineIntel"), cpus[1]);
+
+                string[] version = Lines(panel, "listBoxPanelVersion");
+                Assert.Contains(Core.PropertyManager.GetFriendlyName("Label-host.software_version-product_brand") + ": RennoLio Server", version);
+                Assert.DoesNotContain(version, l => l.Contains("builder"));
+                string[] licence = Lines(panel, "listBoxPanelLicence");
+                Assert.Contains(Core.PropertyManager.GetFriendlyName("Label-host.license_params-expiry") + ": " + host.Server.ExpiryDate, licence);
+                Assert.DoesNotContain(licence, l => l.Contains("restrict"));
+
+                const long MB = 1048576;
+                Host_metrics m = c[0].Resolve(host.Server.metrics).Server;
+                long vms = c[0].Resolve(VMNamed(c[0], "Debian Web").Server.metrics).Server.memory_actual;
+                string[] memory = Lines(panel, "listBoxPanelMemory");
+                Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_SERVER_FREE, "lab-host1", m.memory_free / MB, (vms + m.memory_free) / MB, m.memory_total / MB), memory);
+                Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_VM_USED, "Debian Web", vms / MB, vms / MB), memory);
+                Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_XEN_USING, (m.memory_total - vms - m.memory_free) / MB), memory);
+            }, TestServer.Host);
+        }
+
+        [Fact]
+        public void GeneralTabAppliesAndRevertsAVmDescription()
+        {
+            WithWindow((window, c) =>
+            {
+                XenModelObject<VM> vm = VMNamed(c[0], "Build Server");
+                Select(window, vm);
+                GeneralTabPanel panel = window.TheGeneralTabPanel;
+                TextBox description = Field<SettingsPanels.GeneralPanel>(panel, "generalPanel1").DescriptionTextBox;
+                Button apply = Field<Button>(panel, "btnApply");
+                Assert.False(apply.Enabled);
+
+                description.Text = "Builds every night";
+                Assert.True(apply.Enabled);
+                MainWindowTests.Click(panel, "btnApply_Click");
+                TestServer.WaitUntil(() => vm.Server.name_description == "Builds every night");
+
+                description.Text = "Something else";
+                MainWindowTests.Click(panel, "btnRevert_Click");
+                Assert.Equal("Builds every night", description.Text);
+                Assert.Equal("Builds every night", vm.Local.name_description);
+                Assert.False(apply.Enabled);
+            }, TestServer.Host);
+        }
+    }
+}
