@@ -136,5 +136,25 @@ namespace XenAdmin.Core
             }
             return false;
         }
+
+        /// <summary>
+        /// True when the SR is plugged in somewhere and none of its disks is in use by a running
+        /// VM, so its PBDs can be unplugged.
+        /// </summary>
+        public static bool IsDetachable(this SR sr, XenConnection connection)
+        {
+            bool plugged = false;
+            foreach (XenModelObject<PBD> pbd in connection.ResolveAll(sr.PBDs))
+                plugged |= pbd.Server.currently_attached;
+            foreach (XenModelObject<VDI> vdi in connection.ResolveAll(sr.VDIs))
+            {
+                foreach (XenModelObject<VBD> vbd in connection.ResolveAll(vdi.Server.VBDs))
+                {
+                    if (vbd.Server.currently_attached)
+                        return false;
+                }
+            }
+            return plugged;
+        }
     }
 }
