@@ -22,6 +22,8 @@ namespace XenAdmin
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.convertToAgileVMToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
@@ -37,7 +39,8 @@ namespace XenAdmin
             // menuStrip
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileToolStripMenuItem});
+            this.fileToolStripMenuItem,
+            this.vmToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // fileToolStripMenuItem
@@ -66,6 +69,19 @@ namespace XenAdmin
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "E&xit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // vmToolStripMenuItem
+            // 
+            this.vmToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.convertToAgileVMToolStripMenuItem});
+            this.vmToolStripMenuItem.Name = "vmToolStripMenuItem";
+            this.vmToolStripMenuItem.Text = "&VM";
+            // 
+            // convertToAgileVMToolStripMenuItem
+            // 
+            this.convertToAgileVMToolStripMenuItem.Name = "convertToAgileVMToolStripMenuItem";
+            this.convertToAgileVMToolStripMenuItem.Text = "Convert to &Agile VM...";
+            this.convertToAgileVMToolStripMenuItem.Click += new System.EventHandler(this.convertToAgileVMToolStripMenuItem_Click);
             // 
             // splitContainer
             // 
@@ -109,6 +125,7 @@ namespace XenAdmin
             this.Name = "MainWindow";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "RennoLio Admin";
+            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.MainWindow_HelpRequested);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             this.splitContainer.Panel1.ResumeLayout(false);
@@ -126,6 +143,8 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem convertToAgileVMToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;

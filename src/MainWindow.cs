@@ -265,6 +265,27 @@ namespace XenAdmin
             Close();
         }
 
+        /// <summary>
+        /// Opens the Convert to Agile VM wizard, modeless, for the selected VM.
+        /// </summary>
+        private void convertToAgileVMToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenModelObject<VM> vm = GetXenModelObject(treeView.SelectedNode) as XenModelObject<VM>;
+            if (vm == null)
+                return;
+            new ConvertToAgileVMWizard(vm.Connection, vm).Show(this);
+        }
+
+        /// <summary>
+        /// F1 opens the help topic of the current tab; the topic ids are the tab pages' names.
+        /// </summary>
+        private void MainWindow_HelpRequested(object sender, HelpEventArgs hlpevent)
+        {
+            if (TheTabControl.SelectedTab != null)
+                Help.HelpManager.Launch(TheTabControl.SelectedTab.Name);
+            hlpevent.Handled = true;
+        }
+
         #endregion
     }
 }

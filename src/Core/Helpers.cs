@@ -112,6 +112,24 @@ namespace XenAdmin.Core
         }
 
         /// <summary>
+        /// The host whose local (unshared) storage holds one of the VM's disks; null when all its
+        /// disks are on shared storage.
+        /// </summary>
+        public static XenModelObject<Host> GetStorageHost(this VM vm, XenConnection connection)
+        {
+            foreach (XenModelObject<VBD> vbd in connection.ResolveAll(vm.VBDs))
+            {
+                XenModelObject<VDI> vdi = connection.Resolve(vbd.Server.VDI);
+                XenModelObject<SR> sr = vdi == null ? null : connection.Resolve(vdi.Server.SR);
+                if (sr == null || sr.Server.shared)
+                    continue;
+                foreach (XenModelObject<PBD> pbd in connection.ResolveAll(sr.Server.PBDs))
+                    return connection.Resolve(pbd.Server.host);
+            }
+            return null;
+        }
+
+        /// <summary>
         /// True when each host of the connection has a plugged PBD to this SR.
         /// </summary>
         public static bool isFullyConnected(this SR sr, XenConnection connection)

@@ -550,6 +550,8 @@ namespace XenAPI
                         throw new Failure("DEVICE_ALREADY_EXISTS", v.device);
                     if (v.MAC == "")
                         v.MAC = NewMac();
+                    else if (!System.Text.RegularExpressions.Regex.IsMatch(v.MAC, "^[0-9a-fA-F]{2}(:[0-9a-fA-F]{2}){5}$"))
+                        throw new Failure("MAC_INVALID", v.MAC);
                     v.currently_attached = vm.power_state == vm_power_state.Running || vm.power_state == vm_power_state.Paused;
                 }
                 else if (o is Network && ((Network)o).bridge == "")
