@@ -998,6 +998,18 @@ namespace XenAdmin {
             }
         }
         
+        internal static string HISTORY_DONE {
+            get {
+                return ResourceManager.GetString("HISTORY_DONE", resourceCulture);
+            }
+        }
+        
+        internal static string HISTORY_IN_PROGRESS {
+            get {
+                return ResourceManager.GetString("HISTORY_IN_PROGRESS", resourceCulture);
+            }
+        }
+        
         internal static string HISTORYROW_DETAILS {
             get {
                 return ResourceManager.GetString("HISTORYROW_DETAILS", resourceCulture);

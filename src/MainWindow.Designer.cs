@@ -22,22 +22,29 @@ namespace XenAdmin
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.StartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uninstallToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
             this.TabPageHome = new System.Windows.Forms.TabPage();
             this.TabPageHistory = new System.Windows.Forms.TabPage();
+            this.historyPanel = new XenAdmin.Controls.HistoryPanel();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.Panel2.SuspendLayout();
             this.splitContainer.SuspendLayout();
             this.TheTabControl.SuspendLayout();
+            this.TabPageHistory.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileToolStripMenuItem});
+            this.fileToolStripMenuItem,
+            this.vmToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // fileToolStripMenuItem
@@ -66,6 +73,34 @@ namespace XenAdmin
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "E&xit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // vmToolStripMenuItem
+            // 
+            this.vmToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.StartToolStripMenuItem,
+            this.SuspendToolStripMenuItem,
+            this.uninstallToolStripMenuItem});
+            this.vmToolStripMenuItem.Name = "vmToolStripMenuItem";
+            this.vmToolStripMenuItem.Text = "&VM";
+            this.vmToolStripMenuItem.DropDownOpening += new System.EventHandler(this.vmToolStripMenuItem_DropDownOpening);
+            // 
+            // StartToolStripMenuItem
+            // 
+            this.StartToolStripMenuItem.Name = "StartToolStripMenuItem";
+            this.StartToolStripMenuItem.Text = "&Start / Shut Down";
+            this.StartToolStripMenuItem.Click += new System.EventHandler(this.StartToolStripMenuItem_Click);
+            // 
+            // SuspendToolStripMenuItem
+            // 
+            this.SuspendToolStripMenuItem.Name = "SuspendToolStripMenuItem";
+            this.SuspendToolStripMenuItem.Text = "S&uspend / Resume";
+            this.SuspendToolStripMenuItem.Click += new System.EventHandler(this.SuspendToolStripMenuItem_Click);
+            // 
+            // uninstallToolStripMenuItem
+            // 
+            this.uninstallToolStripMenuItem.Name = "uninstallToolStripMenuItem";
+            this.uninstallToolStripMenuItem.Text = "U&ninstall...";
+            this.uninstallToolStripMenuItem.Click += new System.EventHandler(this.uninstallToolStripMenuItem_Click);
             // 
             // splitContainer
             // 
@@ -97,8 +132,14 @@ namespace XenAdmin
             // 
             // TabPageHistory
             // 
+            this.TabPageHistory.Controls.Add(this.historyPanel);
             this.TabPageHistory.Name = "TabPageHistory";
             this.TabPageHistory.Text = "Logs";
+            // 
+            // historyPanel
+            // 
+            this.historyPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.historyPanel.Name = "historyPanel";
             // 
             // MainWindow
             // 
@@ -115,6 +156,7 @@ namespace XenAdmin
             this.splitContainer.Panel2.ResumeLayout(false);
             this.splitContainer.ResumeLayout(false);
             this.TheTabControl.ResumeLayout(false);
+            this.TabPageHistory.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -126,10 +168,15 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem StartToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem SuspendToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uninstallToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;
         internal System.Windows.Forms.TabPage TabPageHome;
         internal System.Windows.Forms.TabPage TabPageHistory;
+        internal XenAdmin.Controls.HistoryPanel historyPanel;
     }
 }

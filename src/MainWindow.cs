@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using XenAdmin.Actions;
 using XenAdmin.Core;
 using XenAdmin.Dialogs;
 using XenAdmin.Model;
@@ -29,6 +30,8 @@ namespace XenAdmin
 
         private bool treeRefreshPending;
 
+        private bool allowHistorySwitch;
+
         public MainWindow()
         {
             InitializeComponent();
@@ -44,6 +47,8 @@ namespace XenAdmin
             treeView.ImageList = images;
             treeView.Nodes.Add(new TreeNode("RennoLio Admin"));
             treeView.SelectedNode = treeView.Nodes[0];
+            AsyncAction.NewAction += AsyncAction_NewAction;
+            Disposed += delegate { AsyncAction.NewAction -= AsyncAction_NewAction; };
         }
 
         public ImageList ImageList
@@ -245,6 +250,31 @@ namespace XenAdmin
 
         #endregion
 
+        #region Logs
+
+        /// <summary>
+        /// Set by a panel as it starts an action: the next action started brings the Logs tab
+        /// to the front, when it is shown.
+        /// </summary>
+        public bool AllowHistorySwitch
+        {
+            set { allowHistorySwitch = value; }
+        }
+
+        private void AsyncAction_NewAction(object sender, EventArgs e)
+        {
+            Program.Invoke(this, new MethodInvoker(delegate
+            {
+                if (!allowHistorySwitch)
+                    return;
+                allowHistorySwitch = false;
+                if (TheTabControl.TabPages.Contains(TabPageHistory))
+                    TheTabControl.SelectedTab = TabPageHistory;
+            }));
+        }
+
+        #endregion
+
         #region Menu commands
 
         private void addServerToolStripMenuItem_Click(object sender, EventArgs e)
@@ -263,6 +293,60 @@ namespace XenAdmin
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        private XenModelObject<VM> SelectedVM
+        {
+            get { return GetXenModelObject(treeView.SelectedNode) as XenModelObject<VM>; }
+        }
+
+        private void vmToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            XenModelObject<VM> vm = SelectedVM;
+            vm_power_state state = vm == null ? vm_power_state.unknown : vm.Server.power_state;
+            StartToolStripMenuItem.Enabled = state == vm_power_state.Halted || state == vm_power_state.Running;
+            SuspendToolStripMenuItem.Enabled = state == vm_power_state.Running || state == vm_power_state.Suspended;
+            uninstallToolStripMenuItem.Enabled = state == vm_power_state.Halted;
+        }
+
+        /// <summary>
+        /// Starts the selected VM when it is halted, and shuts it down when it is running.
+        /// </summary>
+        private void StartToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenModelObject<VM> vm = SelectedVM;
+            if (vm == null)
+                return;
+            if (vm.Server.power_state == vm_power_state.Halted)
+                new VmAction(vm.Connection, VmActionKind.Start, vm, null, null).RunAsync();
+            else if (vm.Server.power_state == vm_power_state.Running)
+                new VmAction(vm.Connection, VmActionKind.CleanShutdown, vm, null, null).RunAsync();
+        }
+
+        /// <summary>
+        /// Suspends the selected VM when it is running, and resumes it when it is suspended.
+        /// </summary>
+        private void SuspendToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenModelObject<VM> vm = SelectedVM;
+            if (vm == null)
+                return;
+            if (vm.Server.power_state == vm_power_state.Running)
+                new VmAction(vm.Connection, VmActionKind.Suspend, vm, null, null).RunAsync();
+            else if (vm.Server.power_state == vm_power_state.Suspended)
+                new VmAction(vm.Connection, VmActionKind.Resume, vm, null, null).RunAsync();
+        }
+
+        /// <summary>
+        /// Asks, then destroys the selected halted VM (and its disks when the user says so).
+        /// </summary>
+        private void uninstallToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenModelObject<VM> vm = SelectedVM;
+            if (vm == null || vm.Server.power_state != vm_power_state.Halted)
+                return;
+            using (ConfirmVMDeleteDialog dialog = new ConfirmVMDeleteDialog(vm))
+                dialog.ShowDialog(this);
         }
 
         #endregion
