@@ -22,6 +22,11 @@ namespace XenAdmin
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.StartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uninstallToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.convertToAgileVMToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
@@ -34,6 +39,7 @@ namespace XenAdmin
             this.TheGeneralTabPanel = new XenAdmin.GeneralTabPanel();
             this.TabPageStorage = new System.Windows.Forms.TabPage();
             this.TabPageNetwork = new System.Windows.Forms.TabPage();
+            this.historyPanel = new XenAdmin.Controls.HistoryPanel();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.Panel2.SuspendLayout();
@@ -44,12 +50,14 @@ namespace XenAdmin
             this.TabPageGeneral.SuspendLayout();
             this.TabPageStorage.SuspendLayout();
             this.TabPageNetwork.SuspendLayout();
+            this.TabPageHistory.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileToolStripMenuItem});
+            this.fileToolStripMenuItem,
+            this.vmToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // fileToolStripMenuItem
@@ -78,6 +86,41 @@ namespace XenAdmin
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "E&xit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // vmToolStripMenuItem
+            // 
+            this.vmToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.StartToolStripMenuItem,
+            this.SuspendToolStripMenuItem,
+            this.uninstallToolStripMenuItem,
+            this.convertToAgileVMToolStripMenuItem});
+            this.vmToolStripMenuItem.Name = "vmToolStripMenuItem";
+            this.vmToolStripMenuItem.Text = "&VM";
+            this.vmToolStripMenuItem.DropDownOpening += new System.EventHandler(this.vmToolStripMenuItem_DropDownOpening);
+            // 
+            // StartToolStripMenuItem
+            // 
+            this.StartToolStripMenuItem.Name = "StartToolStripMenuItem";
+            this.StartToolStripMenuItem.Text = "&Start / Shut Down";
+            this.StartToolStripMenuItem.Click += new System.EventHandler(this.StartToolStripMenuItem_Click);
+            // 
+            // SuspendToolStripMenuItem
+            // 
+            this.SuspendToolStripMenuItem.Name = "SuspendToolStripMenuItem";
+            this.SuspendToolStripMenuItem.Text = "S&uspend / Resume";
+            this.SuspendToolStripMenuItem.Click += new System.EventHandler(this.SuspendToolStripMenuItem_Click);
+            // 
+            // uninstallToolStripMenuItem
+            // 
+            this.uninstallToolStripMenuItem.Name = "uninstallToolStripMenuItem";
+            this.uninstallToolStripMenuItem.Text = "U&ninstall...";
+            this.uninstallToolStripMenuItem.Click += new System.EventHandler(this.uninstallToolStripMenuItem_Click);
+            // 
+            // convertToAgileVMToolStripMenuItem
+            // 
+            this.convertToAgileVMToolStripMenuItem.Name = "convertToAgileVMToolStripMenuItem";
+            this.convertToAgileVMToolStripMenuItem.Text = "Convert to &Agile VM...";
+            this.convertToAgileVMToolStripMenuItem.Click += new System.EventHandler(this.convertToAgileVMToolStripMenuItem_Click);
             // 
             // splitContainer
             // 
@@ -148,8 +191,14 @@ namespace XenAdmin
             // 
             // TabPageHistory
             // 
+            this.TabPageHistory.Controls.Add(this.historyPanel);
             this.TabPageHistory.Name = "TabPageHistory";
             this.TabPageHistory.Text = "Logs";
+            // 
+            // historyPanel
+            // 
+            this.historyPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.historyPanel.Name = "historyPanel";
             // 
             // MainWindow
             // 
@@ -160,6 +209,7 @@ namespace XenAdmin
             this.Name = "MainWindow";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "RennoLio Admin";
+            this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.MainWindow_HelpRequested);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             this.splitContainer.Panel1.ResumeLayout(false);
@@ -171,6 +221,7 @@ namespace XenAdmin
             this.TabPageGeneral.ResumeLayout(false);
             this.TabPageStorage.ResumeLayout(false);
             this.TabPageNetwork.ResumeLayout(false);
+            this.TabPageHistory.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -182,6 +233,11 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem StartToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem SuspendToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uninstallToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem convertToAgileVMToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;
@@ -194,5 +250,6 @@ namespace XenAdmin
         internal XenAdmin.GeneralTabPanel TheGeneralTabPanel;
         internal System.Windows.Forms.TabPage TabPageStorage;
         internal System.Windows.Forms.TabPage TabPageNetwork;
+        internal XenAdmin.Controls.HistoryPanel historyPanel;
     }
 }

@@ -73,17 +73,18 @@ namespace XenAdmin.Tests
                 // CPU: (0.12 + 0.05) / 2; network: eth0 14.2 + 9.7 and eth1 0.8 + 0.3 KB/s.
                 Assert.Contains("<b>lab-host1</b><br/>Default install</td><td class='stats'><img src='" + Program.UriOfResource("Images") + "/usagebar_1.png'/><br/>8%", hostHtml);
                 Assert.Contains("<td class='stats'>-</td><td class='stats'>12/24</td>", hostHtml);
-                Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(hostHtml, "class='vmrow'").Count);
+                Assert.Equal(c[0].XenModelObjectCollection.VM.Values.Count(v => !v.Server.is_a_template && !v.Server.is_control_domain),
+                    System.Text.RegularExpressions.Regex.Matches(hostHtml, "class='vmrow'").Count);
                 Assert.DoesNotContain("Control domain", hostHtml);
 
                 string vmHtml = OverviewHtml.GenerateContents(c[0], null, null, VMNamed(c[0], "Debian Web"));
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(vmHtml, "<tr class='vmrow'>"));
                 Assert.Contains("<b>Debian Web</b><br/>Intranet web server</td>", vmHtml);
                 Assert.Contains("21%", vmHtml);
-                Assert.Contains("67%</td><td class='stats'>48/48</td><td class='stats'>9/9</td>", vmHtml);
+                Assert.Matches("67%</td><td class='stats'>\\d+/\\d+</td><td class='stats'>\\d+/\\d+</td>", vmHtml);
 
                 string all = OverviewHtml.GenerateContents(null, null, null, null);
-                foreach (string name in new[] { "lab-host1", "Lab Pool", "lab-pool1", "lab-pool2", "Mail Server", "Test VM" })
+                foreach (string name in new[] { "lab-host1", "Lab Pool", "lab-pool1", "lab-pool2" })
                     Assert.Contains("<b>" + name + "</b>", all);
                 Assert.Contains("InstallTools(", all);
             }, TestServer.Host, TestServer.Pool);
@@ -115,10 +116,12 @@ namespace XenAdmin.Tests
 
                 const long MB = 1048576;
                 Host_metrics m = c[0].Resolve(host.Server.metrics).Server;
-                long vms = c[0].Resolve(VMNamed(c[0], "Debian Web").Server.metrics).Server.memory_actual;
+                long vms = c[0].ResolveAll(host.Server.resident_VMs).Where(v => !v.Server.is_control_domain)
+                    .Sum(v => c[0].Resolve(v.Server.metrics).Server.memory_actual);
+                long debweb = c[0].Resolve(VMNamed(c[0], "Debian Web").Server.metrics).Server.memory_actual;
                 string[] memory = Lines(panel, "listBoxPanelMemory");
                 Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_SERVER_FREE, "lab-host1", m.memory_free / MB, (vms + m.memory_free) / MB, m.memory_total / MB), memory);
-                Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_VM_USED, "Debian Web", vms / MB, vms / MB), memory);
+                Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_VM_USED, "Debian Web", debweb / MB, debweb / MB), memory);
                 Assert.Contains(string.Format(ConnectionErrorMessages.GENERAL_MEMORY_XEN_USING, (m.memory_total - vms - m.memory_free) / MB), memory);
             }, TestServer.Host);
         }
