@@ -6,6 +6,7 @@ using XenAdmin.Core;
 using XenAdmin.Dialogs;
 using XenAdmin.Model;
 using XenAdmin.Network;
+using XenAdmin.Wizards;
 using XenAPI;
 
 namespace XenAdmin
@@ -258,6 +259,16 @@ namespace XenAdmin
             XenConnection connection = SelectedXenConnection;
             if (connection != null && connection.IsConnected)
                 connection.Disconnect();
+        }
+
+        /// <summary>
+        /// Opens the New VM wizard, modeless, for the selected host or pool.
+        /// </summary>
+        private void NewVmToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IXenModelObject o = GetXenModelObject(treeView.SelectedNode);
+            if (o != null && (o.ServerXenObject is Host || o.ServerXenObject is Pool))
+                new NewVMWizard(o.Connection, o).Show(this);
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
