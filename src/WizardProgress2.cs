@@ -111,7 +111,7 @@ namespace XenAdmin
                     }
                     TextRenderer.DrawText(e.Graphics, steps[i].Text, current ? bold : Font, bounds,
                         current ? ForeColor : SystemColors.GrayText,
-                        TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                        TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
                 }
             }
 

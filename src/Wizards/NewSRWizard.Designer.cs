@@ -75,6 +75,10 @@ namespace XenAdmin.Wizards
             this.xenTabControlBody.Controls.Add(this.xenTabPageLocal);
             this.xenTabControlBody.Controls.SetChildIndex(this.xenTabPageComplete, 4);
             // 
+            // xenTabPageComplete
+            // 
+            this.xenTabPageComplete.AccessibleDescription = "Create the storage repository";
+            // 
             // XSHelpButton
             // 
             this.XSHelpButton.Click += new System.EventHandler(this.XSHelpButton_Click);
