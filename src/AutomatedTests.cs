@@ -2124,10 +2124,9 @@ namespace XenAdmin
                     return;
                 }
                 // Takes the first server under the root. For a pool, its first child (a host) is
-                // selected instead, so tests that need a Host find one. The Pool check is made on
-                // the model object that GetXenModelObject returns, not on its ServerXenObject.
+                // selected instead, so tests that need a Host find one.
                 TreeNode node = TheTree.Nodes[0].Nodes[0];
-                if (TheMainWindow.GetXenModelObject(node) is Pool)
+                if (TheMainWindow.GetXenModelObject(node).ServerXenObject is Pool)
                 {
                     TheTree.SelectedNode = node.Nodes[0];
                 }

@@ -458,6 +458,12 @@ namespace XenAdmin {
             }
         }
         
+        internal static string CHECK_FOR_UPDATES_UP_TO_DATE {
+            get {
+                return ResourceManager.GetString("CHECK_FOR_UPDATES_UP_TO_DATE", resourceCulture);
+            }
+        }
+        
         internal static string CHECK_FOR_UPDATES_URL {
             get {
                 return ResourceManager.GetString("CHECK_FOR_UPDATES_URL", resourceCulture);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using XenAdmin.Actions;
 using XenAdmin.Core;
 using XenAdmin.Dialogs;
 using XenAdmin.Model;
@@ -250,7 +251,49 @@ namespace XenAdmin
         private void addServerToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (AddServerDialog dialog = new AddServerDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+            }
+            using (SaveSessionDialog dialog = new SaveSessionDialog())
                 dialog.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// At start: offers to reconnect the remembered servers, asking for each one's password.
+        /// </summary>
+        internal void ReconnectSavedSession()
+        {
+            List<string[]> servers = SaveSessionDialog.Load();
+            if (servers.Count == 0)
+                return;
+            using (LoadSessionDialog dialog = new LoadSessionDialog(servers))
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+            }
+            foreach (string[] server in servers)
+            {
+                using (AddServerDialog dialog = new AddServerDialog())
+                {
+                    dialog.ServerNameComboBox.Text = server[0];
+                    dialog.UsernameTextBox.Text = server[1];
+                    dialog.ShowDialog(this);
+                }
+            }
+        }
+
+        private void aboutRennoLioAdminToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (AboutWindow.TheAboutWindow != null)
+                AboutWindow.TheAboutWindow.Activate();
+            else
+                new AboutWindow().Show(this);
+        }
+
+        private void checkForUpdatesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new CheckForUpdatesAction(ConnectionErrorMessages.CHECK_FOR_UPDATES_URL).RunAsync();
         }
 
         private void DisconnectMenuItem_Click(object sender, EventArgs e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using XenAdmin.Core;
+using XenAdmin.Dialogs;
 using XenAdmin.Model;
 using XenAdmin.Network;
 
@@ -33,11 +34,23 @@ namespace XenAdmin
         [STAThread]
         static void Main(string[] args)
         {
+            log4net.Config.XmlConfigurator.Configure();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             EventThread = Thread.CurrentThread;
             Globals.TheMainWindow = new MainWindow();
+            Globals.TheMainWindow.Shown += MainWindow_Shown;
             Application.Run(Globals.TheMainWindow);
+        }
+
+        /// <summary>
+        /// Once the main window is up: the tip of the day, then the offer to reconnect the
+        /// remembered servers.
+        /// </summary>
+        private static void MainWindow_Shown(object sender, EventArgs e)
+        {
+            new TipOfTheDay().Show(Globals.TheMainWindow);
+            Globals.TheMainWindow.ReconnectSavedSession();
         }
 
         /// <summary>

@@ -7,7 +7,8 @@ using XenAPI;
 namespace XenAdmin.Actions
 {
     /// <summary>
-    /// A change to a server, run on a worker thread with its own session. Its title and
+    /// A change to a server, run on a worker thread with its own session (none when it has no
+    /// connection). Its title and
     /// description are shown in the Logs tab; Completed is raised (on the worker thread) when it
     /// has finished, whether it succeeded or not.
     /// </summary>
@@ -85,7 +86,8 @@ namespace XenAdmin.Actions
             Session session = null;
             try
             {
-                session = Connection.NewSession();
+                if (Connection != null)
+                    session = Connection.NewSession();
                 Run(session);
                 Succeeded = true;
             }

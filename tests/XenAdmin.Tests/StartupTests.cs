@@ -1,0 +1,84 @@
+using System.IO;
+using System.Windows.Forms;
+using XenAdmin.Actions;
+using XenAdmin.Dialogs;
+using XenAdmin.Network;
+using Xunit;
+
+namespace XenAdmin.Tests
+{
+    public class StartupTests
+    {
+        [Fact]
+        public void CheckForUpdatesReportsANewerVersionOrTheError()
+        {
+            var found = new CheckForUpdatesAction(ConnectionErrorMessages.CHECK_FOR_UPDATES_URL);
+            found.RunAsync();
+            var missing = new CheckForUpdatesAction("no-such-feed.xml");
+            missing.RunAsync();
+            TestServer.WaitUntil(() => found.IsCompleted && missing.IsCompleted);
+
+            Assert.True(found.Succeeded);
+            Assert.Equal(string.Format(ConnectionErrorMessages.NEWER_GUI_AVAILABLE, "4.2.0"), found.Description);
+            Assert.False(missing.Succeeded);
+            Assert.Equal(ConnectionErrorMessages.CHECK_FOR_UPDATES_ERROR_MESSAGE, missing.Description);
+        }
+
+        [Fact]
+        public void RememberedServersAreOfferedAndReconnectedOnOkOnly()
+        {
+            SaveSessionDialog.SessionFile = Path.GetTempFileName();
+            using (var window = new MainWindow())
+            {
+                var handle = window.Handle;
+                Program.Globals.TheMainWindow = window;
+                try
+                {
+                    Program.Globals.XenConnections.Add(TestServer.Connect(TestServer.Host));
+                    using (var save = new SaveSessionDialog())
+                        MainWindowTests.Click(save, "SaveButton_Click");
+                    Program.Globals.XenConnections[0].Disconnect();
+                    Program.Globals.XenConnections.Clear();
+
+                    Timer answer = new Timer { Interval = 50 };
+                    answer.Tick += delegate
+                    {
+                        if (LoadSessionDialog.TheLoadSessionDialog != null)
+                            LoadSessionDialog.TheLoadSessionDialog.CancelButton.PerformClick();
+                    };
+                    answer.Start();
+                    window.ReconnectSavedSession();
+                    Assert.Empty(window.treeView.Nodes[0].Nodes);
+
+                    answer.Stop();
+                    answer = new Timer { Interval = 50 };
+                    answer.Tick += delegate
+                    {
+                        if (LoadSessionDialog.TheLoadSessionDialog != null)
+                            LoadSessionDialog.TheLoadSessionDialog.AcceptButton.PerformClick();
+                        AddServerDialog add = AddServerDialog.TheAddServerDialog;
+                        if (add != null && add.PasswordTextBox.Text == "")
+                        {
+                            Assert.Equal(TestServer.Host, add.ServerNameComboBox.Text);
+                            add.PasswordTextBox.Text = "password";
+                            MainWindowTests.Click(add, "AddButton_Click");
+                        }
+                    };
+                    answer.Start();
+                    window.ReconnectSavedSession();
+                    answer.Stop();
+                    TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes.Count == 1);
+                    Assert.Equal(TestServer.Host, window.treeView.Nodes[0].Nodes[0].Text);
+                }
+                finally
+                {
+                    foreach (XenConnection c in Program.Globals.XenConnections)
+                        c.Disconnect();
+                    Program.Globals.XenConnections.Clear();
+                    Program.Globals.TheMainWindow = null;
+                    File.Delete(SaveSessionDialog.SessionFile);
+                }
+            }
+        }
+    }
+}
