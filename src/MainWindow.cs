@@ -293,7 +293,7 @@ namespace XenAdmin
         /// </summary>
         internal void ReconnectSavedSession()
         {
-            List<string[]> servers = SaveSessionDialog.Load();
+            List<string[]> servers = SaveSessionDialog.ReadSession();
             if (servers.Count == 0)
                 return;
             using (LoadSessionDialog dialog = new LoadSessionDialog(servers))

@@ -59,7 +59,7 @@ namespace XenAdmin.Dialogs
         /// <summary>
         /// The remembered servers as {server, user} pairs; empty when none were saved.
         /// </summary>
-        internal static List<string[]> Load()
+        internal static List<string[]> ReadSession()
         {
             List<string[]> servers = new List<string[]>();
             if (!File.Exists(SessionFile))
