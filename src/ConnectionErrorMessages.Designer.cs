@@ -1220,6 +1220,12 @@ namespace XenAdmin {
             }
         }
         
+        internal static string IMPORTVM_NOT_AN_EXPORT {
+            get {
+                return ResourceManager.GetString("IMPORTVM_NOT_AN_EXPORT", resourceCulture);
+            }
+        }
+        
         internal static string IMPORTVM_PREP {
             get {
                 return ResourceManager.GetString("IMPORTVM_PREP", resourceCulture);

@@ -22,6 +22,7 @@ namespace XenAdmin
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ImportVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
@@ -45,6 +46,7 @@ namespace XenAdmin
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addServerToolStripMenuItem,
             this.DisconnectMenuItem,
+            this.ImportVmToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
@@ -60,6 +62,12 @@ namespace XenAdmin
             this.DisconnectMenuItem.Name = "DisconnectMenuItem";
             this.DisconnectMenuItem.Text = "&Disconnect";
             this.DisconnectMenuItem.Click += new System.EventHandler(this.DisconnectMenuItem_Click);
+            // 
+            // ImportVmToolStripMenuItem
+            // 
+            this.ImportVmToolStripMenuItem.Name = "ImportVmToolStripMenuItem";
+            this.ImportVmToolStripMenuItem.Text = "&Import VM...";
+            this.ImportVmToolStripMenuItem.Click += new System.EventHandler(this.ImportVmToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
@@ -126,6 +134,7 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ImportVmToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;

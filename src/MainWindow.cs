@@ -260,6 +260,16 @@ namespace XenAdmin
                 connection.Disconnect();
         }
 
+        /// <summary>
+        /// Opens the import wizard, modeless, for the selected node's connection.
+        /// </summary>
+        private void ImportVmToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenConnection connection = SelectedXenConnection;
+            if (connection != null && connection.IsConnected)
+                new Wizards.ImportVMWizard(connection, false).Show(this);
+        }
+
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
