@@ -25,6 +25,7 @@ namespace XenAdmin
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutRennoLioAdminToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ImportVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.StartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SuspendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -56,6 +57,7 @@ namespace XenAdmin
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addServerToolStripMenuItem,
             this.DisconnectMenuItem,
+            this.ImportVmToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
@@ -71,6 +73,12 @@ namespace XenAdmin
             this.DisconnectMenuItem.Name = "DisconnectMenuItem";
             this.DisconnectMenuItem.Text = "&Disconnect";
             this.DisconnectMenuItem.Click += new System.EventHandler(this.DisconnectMenuItem_Click);
+            // 
+            // ImportVmToolStripMenuItem
+            // 
+            this.ImportVmToolStripMenuItem.Name = "ImportVmToolStripMenuItem";
+            this.ImportVmToolStripMenuItem.Text = "&Import VM...";
+            this.ImportVmToolStripMenuItem.Click += new System.EventHandler(this.ImportVmToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
             // 
@@ -192,6 +200,7 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ImportVmToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem StartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem SuspendToolStripMenuItem;
