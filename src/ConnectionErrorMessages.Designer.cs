@@ -458,6 +458,12 @@ namespace XenAdmin {
             }
         }
         
+        internal static string CHECK_FOR_UPDATES_UP_TO_DATE {
+            get {
+                return ResourceManager.GetString("CHECK_FOR_UPDATES_UP_TO_DATE", resourceCulture);
+            }
+        }
+        
         internal static string CHECK_FOR_UPDATES_URL {
             get {
                 return ResourceManager.GetString("CHECK_FOR_UPDATES_URL", resourceCulture);
@@ -998,6 +1004,18 @@ namespace XenAdmin {
             }
         }
         
+        internal static string HISTORY_DONE {
+            get {
+                return ResourceManager.GetString("HISTORY_DONE", resourceCulture);
+            }
+        }
+        
+        internal static string HISTORY_IN_PROGRESS {
+            get {
+                return ResourceManager.GetString("HISTORY_IN_PROGRESS", resourceCulture);
+            }
+        }
+        
         internal static string HISTORYROW_DETAILS {
             get {
                 return ResourceManager.GetString("HISTORYROW_DETAILS", resourceCulture);
@@ -1217,6 +1235,12 @@ namespace XenAdmin {
         internal static string IMPORTVM_IMPORTING {
             get {
                 return ResourceManager.GetString("IMPORTVM_IMPORTING", resourceCulture);
+            }
+        }
+        
+        internal static string IMPORTVM_NOT_AN_EXPORT {
+            get {
+                return ResourceManager.GetString("IMPORTVM_NOT_AN_EXPORT", resourceCulture);
             }
         }
         

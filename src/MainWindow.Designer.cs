@@ -21,24 +21,36 @@ namespace XenAdmin
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutRennoLioAdminToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.NewVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ImportVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.StartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.SuspendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uninstallToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.treeView = new System.Windows.Forms.TreeView();
             this.TheTabControl = new System.Windows.Forms.TabControl();
             this.TabPageHome = new System.Windows.Forms.TabPage();
             this.TabPageHistory = new System.Windows.Forms.TabPage();
+            this.historyPanel = new XenAdmin.Controls.HistoryPanel();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
             this.splitContainer.Panel2.SuspendLayout();
             this.splitContainer.SuspendLayout();
             this.TheTabControl.SuspendLayout();
+            this.TabPageHistory.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileToolStripMenuItem});
+            this.fileToolStripMenuItem,
+            this.vmToolStripMenuItem,
+            this.helpToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // fileToolStripMenuItem
@@ -47,6 +59,7 @@ namespace XenAdmin
             this.addServerToolStripMenuItem,
             this.DisconnectMenuItem,
             this.NewVmToolStripMenuItem,
+            this.ImportVmToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
@@ -68,12 +81,65 @@ namespace XenAdmin
             this.NewVmToolStripMenuItem.Name = "NewVmToolStripMenuItem";
             this.NewVmToolStripMenuItem.Text = "&New VM...";
             this.NewVmToolStripMenuItem.Click += new System.EventHandler(this.NewVmToolStripMenuItem_Click);
+            // ImportVmToolStripMenuItem
+            // 
+            this.ImportVmToolStripMenuItem.Name = "ImportVmToolStripMenuItem";
+            this.ImportVmToolStripMenuItem.Text = "&Import VM...";
+            this.ImportVmToolStripMenuItem.Click += new System.EventHandler(this.ImportVmToolStripMenuItem_Click);
+            // 
+            // helpToolStripMenuItem
+            // 
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.checkForUpdatesToolStripMenuItem,
+            this.aboutRennoLioAdminToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Text = "&Help";
+            // 
+            // checkForUpdatesToolStripMenuItem
+            // 
+            this.checkForUpdatesToolStripMenuItem.Name = "checkForUpdatesToolStripMenuItem";
+            this.checkForUpdatesToolStripMenuItem.Text = "Check for &Updates";
+            this.checkForUpdatesToolStripMenuItem.Click += new System.EventHandler(this.checkForUpdatesToolStripMenuItem_Click);
+            // 
+            // aboutRennoLioAdminToolStripMenuItem
+            // 
+            this.aboutRennoLioAdminToolStripMenuItem.Name = "aboutRennoLioAdminToolStripMenuItem";
+            this.aboutRennoLioAdminToolStripMenuItem.Text = "&About RennoLio Admin";
+            this.aboutRennoLioAdminToolStripMenuItem.Click += new System.EventHandler(this.aboutRennoLioAdminToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Text = "E&xit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // vmToolStripMenuItem
+            // 
+            this.vmToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.StartToolStripMenuItem,
+            this.SuspendToolStripMenuItem,
+            this.uninstallToolStripMenuItem});
+            this.vmToolStripMenuItem.Name = "vmToolStripMenuItem";
+            this.vmToolStripMenuItem.Text = "&VM";
+            this.vmToolStripMenuItem.DropDownOpening += new System.EventHandler(this.vmToolStripMenuItem_DropDownOpening);
+            // 
+            // StartToolStripMenuItem
+            // 
+            this.StartToolStripMenuItem.Name = "StartToolStripMenuItem";
+            this.StartToolStripMenuItem.Text = "&Start / Shut Down";
+            this.StartToolStripMenuItem.Click += new System.EventHandler(this.StartToolStripMenuItem_Click);
+            // 
+            // SuspendToolStripMenuItem
+            // 
+            this.SuspendToolStripMenuItem.Name = "SuspendToolStripMenuItem";
+            this.SuspendToolStripMenuItem.Text = "S&uspend / Resume";
+            this.SuspendToolStripMenuItem.Click += new System.EventHandler(this.SuspendToolStripMenuItem_Click);
+            // 
+            // uninstallToolStripMenuItem
+            // 
+            this.uninstallToolStripMenuItem.Name = "uninstallToolStripMenuItem";
+            this.uninstallToolStripMenuItem.Text = "U&ninstall...";
+            this.uninstallToolStripMenuItem.Click += new System.EventHandler(this.uninstallToolStripMenuItem_Click);
             // 
             // splitContainer
             // 
@@ -105,8 +171,14 @@ namespace XenAdmin
             // 
             // TabPageHistory
             // 
+            this.TabPageHistory.Controls.Add(this.historyPanel);
             this.TabPageHistory.Name = "TabPageHistory";
             this.TabPageHistory.Text = "Logs";
+            // 
+            // historyPanel
+            // 
+            this.historyPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.historyPanel.Name = "historyPanel";
             // 
             // MainWindow
             // 
@@ -123,6 +195,7 @@ namespace XenAdmin
             this.splitContainer.Panel2.ResumeLayout(false);
             this.splitContainer.ResumeLayout(false);
             this.TheTabControl.ResumeLayout(false);
+            this.TabPageHistory.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -135,10 +208,19 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
         private System.Windows.Forms.ToolStripMenuItem NewVmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ImportVmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem StartToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem SuspendToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uninstallToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem checkForUpdatesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutRennoLioAdminToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;
         internal System.Windows.Forms.TabPage TabPageHome;
         internal System.Windows.Forms.TabPage TabPageHistory;
+        internal XenAdmin.Controls.HistoryPanel historyPanel;
     }
 }
