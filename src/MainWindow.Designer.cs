@@ -21,7 +21,12 @@ namespace XenAdmin
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addServerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutRennoLioAdminToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.DisconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.NewVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ImportVmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.vmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.StartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SuspendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -57,7 +62,8 @@ namespace XenAdmin
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.vmToolStripMenuItem});
+            this.vmToolStripMenuItem,
+            this.helpToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // fileToolStripMenuItem
@@ -65,6 +71,8 @@ namespace XenAdmin
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addServerToolStripMenuItem,
             this.DisconnectMenuItem,
+            this.NewVmToolStripMenuItem,
+            this.ImportVmToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Text = "&File";
@@ -80,6 +88,37 @@ namespace XenAdmin
             this.DisconnectMenuItem.Name = "DisconnectMenuItem";
             this.DisconnectMenuItem.Text = "&Disconnect";
             this.DisconnectMenuItem.Click += new System.EventHandler(this.DisconnectMenuItem_Click);
+            // 
+            // NewVmToolStripMenuItem
+            // 
+            this.NewVmToolStripMenuItem.Name = "NewVmToolStripMenuItem";
+            this.NewVmToolStripMenuItem.Text = "&New VM...";
+            this.NewVmToolStripMenuItem.Click += new System.EventHandler(this.NewVmToolStripMenuItem_Click);
+            // ImportVmToolStripMenuItem
+            // 
+            this.ImportVmToolStripMenuItem.Name = "ImportVmToolStripMenuItem";
+            this.ImportVmToolStripMenuItem.Text = "&Import VM...";
+            this.ImportVmToolStripMenuItem.Click += new System.EventHandler(this.ImportVmToolStripMenuItem_Click);
+            // 
+            // helpToolStripMenuItem
+            // 
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.checkForUpdatesToolStripMenuItem,
+            this.aboutRennoLioAdminToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Text = "&Help";
+            // 
+            // checkForUpdatesToolStripMenuItem
+            // 
+            this.checkForUpdatesToolStripMenuItem.Name = "checkForUpdatesToolStripMenuItem";
+            this.checkForUpdatesToolStripMenuItem.Text = "Check for &Updates";
+            this.checkForUpdatesToolStripMenuItem.Click += new System.EventHandler(this.checkForUpdatesToolStripMenuItem_Click);
+            // 
+            // aboutRennoLioAdminToolStripMenuItem
+            // 
+            this.aboutRennoLioAdminToolStripMenuItem.Name = "aboutRennoLioAdminToolStripMenuItem";
+            this.aboutRennoLioAdminToolStripMenuItem.Text = "&About RennoLio Admin";
+            this.aboutRennoLioAdminToolStripMenuItem.Click += new System.EventHandler(this.aboutRennoLioAdminToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
@@ -233,11 +272,16 @@ namespace XenAdmin
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem addServerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem DisconnectMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem NewVmToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ImportVmToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem vmToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem StartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem SuspendToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uninstallToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem convertToAgileVMToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem checkForUpdatesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutRennoLioAdminToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer;
         internal System.Windows.Forms.TreeView treeView;
         internal System.Windows.Forms.TabControl TheTabControl;
