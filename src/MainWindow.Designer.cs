@@ -43,6 +43,7 @@ namespace XenAdmin
             this.TabPageGeneral = new System.Windows.Forms.TabPage();
             this.TheGeneralTabPanel = new XenAdmin.GeneralTabPanel();
             this.TabPageStorage = new System.Windows.Forms.TabPage();
+            this.TheStoragePanel = new XenAdmin.SettingsPanels.StoragePanel();
             this.TabPageNetwork = new System.Windows.Forms.TabPage();
             this.historyPanel = new XenAdmin.Controls.HistoryPanel();
             this.menuStrip.SuspendLayout();
@@ -220,8 +221,14 @@ namespace XenAdmin
             // 
             // TabPageStorage
             // 
+            this.TabPageStorage.Controls.Add(this.TheStoragePanel);
             this.TabPageStorage.Name = "TabPageStorage";
             this.TabPageStorage.Text = "Storage";
+            // 
+            // TheStoragePanel
+            // 
+            this.TheStoragePanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TheStoragePanel.Name = "TheStoragePanel";
             // 
             // TabPageNetwork
             // 
@@ -293,6 +300,7 @@ namespace XenAdmin
         internal System.Windows.Forms.TabPage TabPageGeneral;
         internal XenAdmin.GeneralTabPanel TheGeneralTabPanel;
         internal System.Windows.Forms.TabPage TabPageStorage;
+        internal XenAdmin.SettingsPanels.StoragePanel TheStoragePanel;
         internal System.Windows.Forms.TabPage TabPageNetwork;
         internal XenAdmin.Controls.HistoryPanel historyPanel;
     }

@@ -139,6 +139,9 @@ namespace XenAdmin
             TheGeneralTabPanel.XenModelObject = o;
             TheGeneralTabPanel.XenConnection = o.Connection;
             TheGeneralTabPanel.BuildList();
+            if (isSR)
+                return;
+            TheStoragePanel.XenModelObject = o;
         }
 
         private void UpdateOverview()

@@ -34,6 +34,7 @@ namespace XenAdmin.Controls
         private DataGridViewCellValueEventHandler cellValueNeeded;
         private RowHeaderNeededHandler rowHeaderNeeded;
         private int selectedIndex = -1;
+        private bool virtualMode;
         private int dragFrom = -1;
 
         /// <summary>
@@ -54,7 +55,18 @@ namespace XenAdmin.Controls
 
         public bool DragRowEnabled { get; set; }
 
-        public bool VirtualMode { get; set; }
+        /// <summary>
+        /// True when the rows' cells and headers come from the handlers, not with the objects.
+        /// </summary>
+        public bool VirtualMode
+        {
+            get { return virtualMode; }
+            set
+            {
+                virtualMode = value;
+                grid.RowHeadersVisible = value && rowHeaderNeeded != null;
+            }
+        }
 
         /// <summary>
         /// The column Sort orders by; -1 orders by the row objects themselves (IComparable).
@@ -65,7 +77,6 @@ namespace XenAdmin.Controls
         {
             cellValueNeeded = cellHandler;
             rowHeaderNeeded = rowHeaderHandler;
-            grid.RowHeadersVisible = true;
         }
 
         public void ClearColumns()
@@ -205,7 +216,7 @@ namespace XenAdmin.Controls
             DataGridViewRow gridRow = grid.Rows[row];
             for (int column = 0; column < grid.Columns.Count; column++)
                 gridRow.Cells[column].Value = CellValue(items[row], row, column);
-            if (rowHeaderNeeded != null)
+            if (grid.RowHeadersVisible)
                 gridRow.HeaderCell.Value = rowHeaderNeeded(items[row].TheObject);
         }
 

@@ -150,5 +150,93 @@ namespace XenAdmin.Tests
                 Assert.False(apply.Enabled);
             }, TestServer.Host);
         }
+
+        /// <summary>
+        /// Answers OK to the next modal message box, from inside its loop.
+        /// </summary>
+        private static void ConfirmNextMessageBox()
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box == null)
+                    return;
+                timer.Stop();
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void StorageTabListsRenamesDetachesAndRemovesAVmsDisks()
+        {
+            WithWindow((window, c) =>
+            {
+                Session session = c[0].NewSession();
+                var template = VM.get_all_records(session).First(p => p.Value.is_a_template && p.Value.name_label.StartsWith("Debian"));
+                XenRef<VM> vmRef = VM.clone(session, template.Key, "storage tab test");
+                XenRef<SR> local = SR.get_all_records(session).First(p => p.Value.name_label == "Local storage").Key;
+                XenRef<VDI> second = new XenRef<VDI>(new VDI { name_label = "second", SR = local, virtual_size = 1L << 30, type = vdi_type.user }.SaveChanges(session, null, null));
+                new VBD { VM = vmRef, VDI = second, userdevice = "1", mode = vbd_mode.RW, type = vbd_type.Disk }.SaveChanges(session, null, null);
+                XenModelObject<VM> vm = null;
+                TestServer.WaitUntil(() => (vm = c[0].Resolve(vmRef)) != null && c[0].ResolveAll(vm.Server.VBDs).Count == 3 && FindNode(window.treeView.Nodes[0], vm) != null);
+
+                Select(window, vm);
+                var panel = window.TheStoragePanel;
+                var rows = panel.TheHeaderListBox.Items.Select(i => Field<XenModelObject<VDI>>(i.TheObject, "VDI")).ToList();
+                Assert.Equal(2, rows.Count);
+                Assert.DoesNotContain(rows, vdi => vdi == null);
+                Assert.Equal("second", rows[1].Server.name_label);
+
+                panel.TheHeaderListBox.SelectedIndex = 0;
+                TextBox name = Field<TextBox>(panel, "NameTextBox");
+                name.Text = "renamed disk";
+                name.DataBindings["Text"].WriteValue();
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => rows[0].Server.name_label == "renamed disk");
+
+                panel.TheHeaderListBox.SelectedIndex = 1;
+                ConfirmNextMessageBox();
+                MainWindowTests.Click(panel, "DetachButton_Click");
+                TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VBDs).Count == 2);
+                Assert.Equal("second", VDI.get_record(session, second).name_label);
+
+                panel.TheHeaderListBox.SelectedIndex = 0;
+                ConfirmNextMessageBox();
+                MainWindowTests.Click(panel, "RemoveDriveButton_Click");
+                TestServer.WaitUntil(() => c[0].Resolve(new XenRef<VDI>(rows[0].ServerOpaqueRef)) == null);
+                Assert.Single(c[0].ResolveAll(vm.Server.VBDs));
+
+                VM.destroy(session, vmRef);
+                VDI.destroy(session, second);
+            }, TestServer.Host);
+        }
+
+        [Fact]
+        public void StorageTabMarksTheSRsAHostCannotSee()
+        {
+            WithWindow((window, c) =>
+            {
+                XenModelObject<Host> host = c[0].XenModelObjectCollection.Host.Values.Single();
+                Select(window, host);
+                var list = window.TheStoragePanel.TheHeaderListBox;
+                Assert.Equal(c[0].ResolveAll(host.Server.PBDs).Count(p => c[0].Resolve(p.Server.SR).Server.name_label != "RennoLio Tools"), list.Items.Count);
+
+                Session session = c[0].NewSession();
+                XenModelObject<PBD> iso = c[0].ResolveAll(host.Server.PBDs).Single(p => c[0].Resolve(p.Server.SR).Server.name_label == "ISO library");
+                PBD.unplug(session, iso.ServerOpaqueRef);
+                try
+                {
+                    string notAttached = string.Format(ConnectionErrorMessages.STORAGE_NOT_ATTACHED, "ISO library");
+                    TestServer.WaitUntil(() => list.grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[0].Value == notAttached));
+                    Assert.Contains(list.grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == "Local storage");
+                }
+                finally
+                {
+                    PBD.plug(session, iso.ServerOpaqueRef);
+                }
+            }, TestServer.Host);
+        }
     }
 }
