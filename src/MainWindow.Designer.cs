@@ -45,6 +45,7 @@ namespace XenAdmin
             this.TabPageStorage = new System.Windows.Forms.TabPage();
             this.TheStoragePanel = new XenAdmin.SettingsPanels.StoragePanel();
             this.TabPageNetwork = new System.Windows.Forms.TabPage();
+            this.TheNetworkPanel = new XenAdmin.SettingsPanels.NetworkPanel();
             this.historyPanel = new XenAdmin.Controls.HistoryPanel();
             this.menuStrip.SuspendLayout();
             this.splitContainer.Panel1.SuspendLayout();
@@ -232,8 +233,14 @@ namespace XenAdmin
             // 
             // TabPageNetwork
             // 
+            this.TabPageNetwork.Controls.Add(this.TheNetworkPanel);
             this.TabPageNetwork.Name = "TabPageNetwork";
             this.TabPageNetwork.Text = "Network";
+            // 
+            // TheNetworkPanel
+            // 
+            this.TheNetworkPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TheNetworkPanel.Name = "TheNetworkPanel";
             // 
             // TabPageHistory
             // 
@@ -302,6 +309,7 @@ namespace XenAdmin
         internal System.Windows.Forms.TabPage TabPageStorage;
         internal XenAdmin.SettingsPanels.StoragePanel TheStoragePanel;
         internal System.Windows.Forms.TabPage TabPageNetwork;
+        internal XenAdmin.SettingsPanels.NetworkPanel TheNetworkPanel;
         internal XenAdmin.Controls.HistoryPanel historyPanel;
     }
 }

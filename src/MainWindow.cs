@@ -142,6 +142,8 @@ namespace XenAdmin
             if (isSR)
                 return;
             TheStoragePanel.XenModelObject = o;
+            TheNetworkPanel.XenModelObject = o;
+            TheNetworkPanel.BuildList();
         }
 
         private void UpdateOverview()

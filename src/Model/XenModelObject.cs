@@ -18,6 +18,8 @@ namespace XenAdmin.Model
             ServerOpaqueRef = "Local:" + Guid.NewGuid();
             _server = new T();
             _local = new T();
+            if (connection != null)
+                connection.AddLocalObject(this);
         }
 
         internal XenModelObject(XenConnection connection, string opaqueRef, T server)

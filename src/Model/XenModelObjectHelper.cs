@@ -23,6 +23,26 @@ namespace XenAdmin.Model
             return vm.Local.name_description;
         }
 
+        /// <summary>
+        /// The name of the network the VIF is on, "" when it is not known.
+        /// </summary>
+        public static string NetworkName(this VIF vif, XenConnection connection)
+        {
+            XenModelObject<XenAPI.Network> network = connection.Resolve(vif.network);
+            return network == null ? "" : Helpers.NetworkName(network);
+        }
+
+        /// <summary>
+        /// The address the guest reports for the VIF, "" when it reports none.
+        /// </summary>
+        public static string IPAddress(this VIF vif, XenConnection connection)
+        {
+            XenModelObject<VM> vm = connection.Resolve(vif.VM);
+            XenModelObject<VM_guest_metrics> metrics = vm == null ? null : connection.Resolve(vm.Server.guest_metrics);
+            string ip;
+            return metrics != null && metrics.Server.networks != null && metrics.Server.networks.TryGetValue(vif.device + "/ip", out ip) ? ip : "";
+        }
+
         public static bool IsTemplate(XenModelObject<VM> vm)
         {
             return vm.Local.is_a_template;

@@ -21,6 +21,12 @@ namespace XenAdmin.Network
         public readonly string Password;
 
         private readonly XenModelObjectCollection _collection = new XenModelObjectCollection();
+
+        /// <summary>
+        /// Objects that exist only locally so far (new XenModelObject(connection)), by their
+        /// local reference, so that refs to them resolve until an action creates them.
+        /// </summary>
+        private readonly Dictionary<string, IXenModelObject> _localObjects = new Dictionary<string, IXenModelObject>();
         private volatile bool _disconnecting;
         private Session _session;
 
@@ -151,7 +157,17 @@ namespace XenAdmin.Network
                 return null;
             XenModelObject<T> result;
             var dictionary = (XenModelObjectDictionary<T>)_collection.GetDictionary(typeof(T));
-            return dictionary != null && dictionary.TryGetValue(r, out result) ? result : null;
+            if (dictionary != null && dictionary.TryGetValue(r, out result))
+                return result;
+            IXenModelObject local;
+            lock (_localObjects)
+                return _localObjects.TryGetValue(r.ServerOpaqueRef, out local) ? local as XenModelObject<T> : null;
+        }
+
+        internal void AddLocalObject(IXenModelObject o)
+        {
+            lock (_localObjects)
+                _localObjects[o.ServerOpaqueRef] = o;
         }
 
         /// <summary>
