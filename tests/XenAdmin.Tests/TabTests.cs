@@ -238,5 +238,77 @@ namespace XenAdmin.Tests
                 }
             }, TestServer.Host);
         }
+
+        [Fact]
+        public void NetworkTabListsAndRemovesAVmsInterfaces()
+        {
+            Assert.True(SettingsPanels.NetworkPanel.IsValidMAC("00:1a:2b:3c:4d:5e", false));
+            Assert.False(SettingsPanels.NetworkPanel.IsValidMAC("00:1a:2b:3c:4d:5g", false));
+            Assert.False(SettingsPanels.NetworkPanel.IsValidMAC("00:1a:2b:3c:4d", false));
+            Assert.True(SettingsPanels.NetworkPanel.IsValidMAC("", true));
+            Assert.False(SettingsPanels.NetworkPanel.IsValidMAC("", false));
+
+            WithWindow((window, c) =>
+            {
+                Session session = c[0].NewSession();
+                var template = VM.get_all_records(session).First(p => p.Value.is_a_template && p.Value.name_label.StartsWith("Debian"));
+                XenRef<VM> vmRef = VM.clone(session, template.Key, "network tab test");
+                XenRef<XenAPI.Network> net1 = XenAPI.Network.get_all_records(session).First(p => p.Value.name_label == "Network 1").Key;
+                string second = new VIF { VM = vmRef, network = net1, device = "1", MAC = "" }.SaveChanges(session, null, null);
+                XenModelObject<VM> vm = null;
+                TestServer.WaitUntil(() => (vm = c[0].Resolve(vmRef)) != null && c[0].ResolveAll(vm.Server.VIFs).Count == 2 && FindNode(window.treeView.Nodes[0], vm) != null);
+
+                Select(window, vm);
+                var panel = window.TheNetworkPanel;
+                var list = Field<Controls.HeaderListBox>(panel, "TheHeaderListBox");
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal("Network 1", (string)list.grid.Rows[1].Cells[2].Value);
+
+                list.SelectedIndex = 1;
+                MainWindowTests.Click(panel, "RemoveNetworkButton_Click");
+                Assert.Single(list.Items);
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VIFs).Count == 1 && !vm.Locked);
+                Assert.DoesNotContain(second, VIF.get_all_records(session).Keys.Select(r => r.ServerOpaqueRef));
+
+                VM.destroy(session, vmRef);
+            }, TestServer.Host);
+        }
+
+        [Fact]
+        public void NetworkTabCreatesAVlanNetworkThroughTheWizardAndRemovesIt()
+        {
+            WithWindow((window, c) =>
+            {
+                XenModelObject<Host> host = c[0].XenModelObjectCollection.Host.Values.Single();
+                Select(window, host);
+                var panel = window.TheNetworkPanel;
+                var list = Field<Controls.HeaderListBox>(panel, "TheHeaderListBox");
+                Assert.Equal(c[0].XenModelObjectCollection.Network.Values.Count(n => !Helpers.IsGuestInstallerNetwork(n)), list.Items.Count);
+
+                MainWindowTests.Click(panel, "AddNetworkButton_Click");
+                var wizard = Application.OpenForms.OfType<Wizards.NewNetworkWizard>().Single();
+                wizard.NameTextBox.Text = "VLAN 42";
+                wizard.buttonNext.PerformClick();
+                wizard.NICRadioButton.Checked = true;
+                wizard.NICComboBox.SelectedItem = "NIC 1";
+                wizard.VLANUpDown.Value = 42;
+                wizard.buttonNext.PerformClick();
+                Assert.True(wizard.buttonFinish.Enabled);
+                wizard.buttonFinish.PerformClick();
+
+                XenModelObject<XenAPI.Network> vlan = null;
+                TestServer.WaitUntil(() => (vlan = c[0].XenModelObjectCollection.Network.Values.FirstOrDefault(n => n.Server.name_label == "VLAN 42")) != null
+                    && vlan.Server.PIFs.Count == 1 && list.Items.Any(i => i.TheObject == vlan));
+                PIF pif = c[0].Resolve(vlan.Server.PIFs[0]).Server;
+                Assert.Equal(42, pif.VLAN);
+                Assert.Equal("eth1", pif.device);
+
+                list.SelectedItem = vlan;
+                MainWindowTests.Click(panel, "RemoveNetworkButton_Click");
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => !c[0].XenModelObjectCollection.Network.Values.Contains(vlan));
+            }, TestServer.Host);
+        }
     }
 }
