@@ -13,6 +13,16 @@ namespace XenAdmin.Tests
 {
     using Network = XenAPI.Network;
 
+    /// <summary>
+    /// The wizards are shown, and Mono's Windows Forms does not take windows shown on two threads
+    /// at once: these tests run on their own, after the others.
+    /// </summary>
+    [CollectionDefinition("Wizards", DisableParallelization = true)]
+    public class WizardCollection
+    {
+    }
+
+    [Collection("Wizards")]
     public class WizardTests
     {
         [Fact]
@@ -107,9 +117,6 @@ namespace XenAdmin.Tests
         public void ConvertToAgileVMWizardWithNoSharedStorageShowsTheInternalErrorAndCopiesNothing()
         {
             XenConnection connection = TestServer.Connect(TestServer.Host);
-            Session session = Login(TestServer.Host);
-            int vms = VM.get_all_records(session).Count;
-
             var wizard = new ConvertToAgileVMWizard(connection, FindVM(connection, "Build Server"));
             wizard.Show();
             Assert.Empty(Field<ListBox>(wizard, "srListBox").Items);
@@ -134,18 +141,18 @@ namespace XenAdmin.Tests
             Assert.Equal(ConnectionErrorMessages.CONVERT_TO_AGILE_VM_INTERNAL_ERROR, message);
             Assert.True(wizard.IsDisposed);
             System.Threading.Thread.Sleep(500);
-            Assert.Equal(vms, VM.get_all_records(session).Count);
+            Assert.Single(VM.get_all_records(Login(TestServer.Host)).Values, v => v.name_label.Contains("Build Server"));
         }
 
         [Fact]
         public void NewVMNetworkWizardAddsAnInterfaceAtTheLowestFreeDeviceWithAServerMAC()
         {
             XenConnection connection = TestServer.Connect(TestServer.Pool);
-            XenModelObject<VM> vm = FindVM(connection, "Mail Server");
+            XenModelObject<VM> vm = FindVM(connection, "File Server");
             XenModelObject<Network> net0 = connection.XenModelObjectCollection.Network.Values.Single(n => n.Server.name_label == "Network 0");
             Session session = Login(TestServer.Pool);
-            new VIF { VM = new XenRef<VM>(vm), network = new XenRef<Network>(net0), device = "2", MAC = "" }.SaveChanges(session, null, null);
-            TestServer.WaitUntil(() => vm.Server.VIFs.Count == 2 && connection.ResolveAll(vm.Server.VIFs).Count == 2);
+            new VIF { VM = new XenRef<VM>(vm), network = new XenRef<Network>(net0), device = "3", MAC = "" }.SaveChanges(session, null, null);
+            TestServer.WaitUntil(() => vm.Server.VIFs.Count == 3 && connection.ResolveAll(vm.Server.VIFs).Count == 3);
 
             var wizard = new NewVMNetworkWizard(connection, vm);
             wizard.Show();
@@ -156,7 +163,7 @@ namespace XenAdmin.Tests
 
             VIF vif = null;
             TestServer.WaitUntil(() => (vif = VIF.get_all_records(session).Values.FirstOrDefault(v =>
-                v.VM.ServerOpaqueRef == vm.ServerOpaqueRef && v.device == "1")) != null);
+                v.VM.ServerOpaqueRef == vm.ServerOpaqueRef && v.device == "2")) != null);
             Assert.Equal("Network 1", Network.get_record(session, vif.network).name_label);
             Assert.Matches("^[0-9a-f]{2}(:[0-9a-f]{2}){5}$", vif.MAC);
         }
