@@ -19,9 +19,18 @@ namespace XenAdmin.SettingsPanels
         {
             set
             {
+                if (_xenModelObject != null)
+                    _xenModelObject.LocalXenObject.PropertyChanged -= LocalXenObject_PropertyChanged;
                 _xenModelObject = value;
+                if (_xenModelObject != null)
+                    _xenModelObject.LocalXenObject.PropertyChanged += LocalXenObject_PropertyChanged;
                 UpdateLabels();
             }
+        }
+
+        private void LocalXenObject_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            UpdateLabels();
         }
 
         public void UpdateLabels()
