@@ -96,7 +96,7 @@ namespace XenAdmin
             if (refreshingTree)
                 return;
             IXenModelObject o = GetXenModelObject(treeView.SelectedNode);
-            if (o != shownObject || TheTabControl.TabPages.Count == 0)
+            if (o != shownObject)
             {
                 shownObject = o;
                 ShowTabs(o);

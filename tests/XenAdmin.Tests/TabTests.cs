@@ -20,9 +20,9 @@ namespace XenAdmin.Tests
             {
                 window.Show();
                 Program.Globals.TheMainWindow = window;
+                XenConnection[] connections = servers.Select(TestServer.Connect).ToArray();
                 try
                 {
-                    XenConnection[] connections = servers.Select(TestServer.Connect).ToArray();
                     foreach (XenConnection c in connections)
                         window.AddConnection(c);
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes.Count == connections.Length);
@@ -30,6 +30,8 @@ namespace XenAdmin.Tests
                 }
                 finally
                 {
+                    foreach (XenConnection c in connections)
+                        c.Disconnect();
                     Program.Globals.XenConnections.Clear();
                     Program.Globals.TheMainWindow = null;
                 }
