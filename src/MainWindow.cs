@@ -364,11 +364,12 @@ namespace XenAdmin
         /// <summary>
         /// F1 opens the help topic of the current tab; the topic ids are the tab pages' names.
         /// </summary>
-        private void MainWindow_HelpRequested(object sender, HelpEventArgs hlpevent)
+        private void MainWindow_KeyDown(object sender, KeyEventArgs e)
         {
-            if (TheTabControl.SelectedTab != null)
-                Help.HelpManager.Launch(TheTabControl.SelectedTab.Name);
-            hlpevent.Handled = true;
+            if (e.KeyCode != Keys.F1 || TheTabControl.SelectedTab == null)
+                return;
+            Help.HelpManager.Launch(TheTabControl.SelectedTab.Name);
+            e.Handled = true;
         }
 
         #endregion

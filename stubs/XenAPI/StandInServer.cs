@@ -534,6 +534,7 @@ namespace XenAPI
                     if (sr.content_type == "iso")
                         throw new Failure("SR_OPERATION_NOT_SUPPORTED", d.SR);
                     CheckSpace(d.SR, d.virtual_size);
+                    d.managed = true;
                 }
                 else if (o is VBD)
                 {

@@ -70,7 +70,7 @@ namespace XenAdmin.Tests
             XenModelObject<VM> vm = FindVM(connection, "Build Server");
             XenModelObject<SR> local = connection.XenModelObjectCollection.SR.Values.Single(sr => sr.Server.name_label == "Local storage");
             Session session = Login(TestServer.Host);
-            string vdiRef = new VDI { name_label = "spare " + Guid.NewGuid(), SR = new XenRef<SR>(local), virtual_size = 1 << 30, managed = true }
+            string vdiRef = new VDI { name_label = "spare " + Guid.NewGuid(), SR = new XenRef<SR>(local), virtual_size = 1 << 30 }
                 .SaveChanges(session, null, null);
             TestServer.WaitUntil(() => connection.Resolve(new XenRef<VDI>(vdiRef)) != null);
 
