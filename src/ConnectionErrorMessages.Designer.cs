@@ -458,6 +458,12 @@ namespace XenAdmin {
             }
         }
         
+        internal static string CHECK_FOR_UPDATES_UP_TO_DATE {
+            get {
+                return ResourceManager.GetString("CHECK_FOR_UPDATES_UP_TO_DATE", resourceCulture);
+            }
+        }
+        
         internal static string CHECK_FOR_UPDATES_URL {
             get {
                 return ResourceManager.GetString("CHECK_FOR_UPDATES_URL", resourceCulture);
@@ -1229,6 +1235,12 @@ namespace XenAdmin {
         internal static string IMPORTVM_IMPORTING {
             get {
                 return ResourceManager.GetString("IMPORTVM_IMPORTING", resourceCulture);
+            }
+        }
+        
+        internal static string IMPORTVM_NOT_AN_EXPORT {
+            get {
+                return ResourceManager.GetString("IMPORTVM_NOT_AN_EXPORT", resourceCulture);
             }
         }
         

@@ -7,6 +7,7 @@ using XenAdmin.Core;
 using XenAdmin.Dialogs;
 using XenAdmin.Model;
 using XenAdmin.Network;
+using XenAdmin.Wizards;
 using XenAPI;
 
 namespace XenAdmin
@@ -280,7 +281,49 @@ namespace XenAdmin
         private void addServerToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (AddServerDialog dialog = new AddServerDialog())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+            }
+            using (SaveSessionDialog dialog = new SaveSessionDialog())
                 dialog.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// At start: offers to reconnect the remembered servers, asking for each one's password.
+        /// </summary>
+        internal void ReconnectSavedSession()
+        {
+            List<string[]> servers = SaveSessionDialog.ReadSession();
+            if (servers.Count == 0)
+                return;
+            using (LoadSessionDialog dialog = new LoadSessionDialog(servers))
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+            }
+            foreach (string[] server in servers)
+            {
+                using (AddServerDialog dialog = new AddServerDialog())
+                {
+                    dialog.ServerNameComboBox.Text = server[0];
+                    dialog.UsernameTextBox.Text = server[1];
+                    dialog.ShowDialog(this);
+                }
+            }
+        }
+
+        private void aboutRennoLioAdminToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (AboutWindow.TheAboutWindow != null)
+                AboutWindow.TheAboutWindow.Activate();
+            else
+                new AboutWindow().Show(this);
+        }
+
+        private void checkForUpdatesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new CheckForUpdatesAction(ConnectionErrorMessages.CHECK_FOR_UPDATES_URL).RunAsync();
         }
 
         private void DisconnectMenuItem_Click(object sender, EventArgs e)
@@ -288,6 +331,26 @@ namespace XenAdmin
             XenConnection connection = SelectedXenConnection;
             if (connection != null && connection.IsConnected)
                 connection.Disconnect();
+        }
+
+        /// <summary>
+        /// Opens the New VM wizard, modeless, for the selected host or pool.
+        /// </summary>
+        private void NewVmToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IXenModelObject o = GetXenModelObject(treeView.SelectedNode);
+            if (o != null && (o.ServerXenObject is Host || o.ServerXenObject is Pool))
+                new NewVMWizard(o.Connection, o).Show(this);
+        }
+
+        /// <summary>
+        /// Opens the import wizard, modeless, for the selected node's connection.
+        /// </summary>
+        private void ImportVmToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XenConnection connection = SelectedXenConnection;
+            if (connection != null && connection.IsConnected)
+                new Wizards.ImportVMWizard(connection, false).Show(this);
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
