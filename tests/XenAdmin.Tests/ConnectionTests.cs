@@ -81,10 +81,14 @@ namespace XenAdmin.Tests
             bool raised = false;
             vm.Server.PropertyChanged += delegate { raised = true; };
             Session other = connection.NewSession();
-            new VM { name_label = "renamed elsewhere" }.SaveChanges(other, vm.ServerOpaqueRef, vm.Server);
-            TestServer.WaitUntil(() => vm.Server.name_label == "renamed elsewhere");
+            VM edit = vm.Server.ToProxy();
+            edit.name_label = "renamed elsewhere";
+            edit.SaveChanges(other, vm.ServerOpaqueRef, vm.Server);
+            TestServer.WaitUntil(() => vm.Local.name_label == "renamed elsewhere");
             Assert.True(raised);
-            Assert.Equal("renamed elsewhere", vm.Local.name_label);
+            Assert.Equal("renamed elsewhere", vm.Server.name_label);
+            edit.name_label = oldName;
+            edit.SaveChanges(other, vm.ServerOpaqueRef, vm.Server);
             connection.Disconnect();
         }
     }
