@@ -48,6 +48,7 @@ namespace XenAdmin
             treeView.ImageList = images;
             treeView.Nodes.Add(new TreeNode("RennoLio Admin"));
             treeView.SelectedNode = treeView.Nodes[0];
+            ShowTabs(null);
             AsyncAction.NewAction += AsyncAction_NewAction;
             Disposed += delegate { AsyncAction.NewAction -= AsyncAction_NewAction; };
         }
@@ -96,7 +97,9 @@ namespace XenAdmin
             if (refreshingTree)
                 return;
             IXenModelObject o = GetXenModelObject(treeView.SelectedNode);
-            if (o != shownObject)
+            // At the root the Logs tab is shown only once there are servers in the tree.
+            bool rootLogsChanged = o == null && TheTabControl.TabPages.Contains(TabPageHistory) != (treeView.Nodes[0].Nodes.Count > 0);
+            if (o != shownObject || rootLogsChanged)
             {
                 shownObject = o;
                 ShowTabs(o);
@@ -124,7 +127,8 @@ namespace XenAdmin
                     pages.Add(TabPageNetwork);
                 }
             }
-            pages.Add(TabPageHistory);
+            if (o != null || treeView.Nodes[0].Nodes.Count > 0)
+                pages.Add(TabPageHistory);
 
             TabPage selected = TheTabControl.SelectedTab;
             TheTabControl.SuspendLayout();
@@ -422,13 +426,14 @@ namespace XenAdmin
 
         private void addServerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (AddServerDialog dialog = new AddServerDialog())
+            // Modeless: the self-test run fills the dialog in from the timer tick that opened it.
+            AddServerDialog dialog = new AddServerDialog();
+            dialog.FormClosed += delegate
             {
-                if (dialog.ShowDialog(this) != DialogResult.OK)
-                    return;
-            }
-            using (SaveSessionDialog dialog = new SaveSessionDialog())
-                dialog.ShowDialog(this);
+                if (dialog.DialogResult == DialogResult.OK)
+                    new SaveSessionDialog().Show(this);
+            };
+            dialog.Show(this);
         }
 
         /// <summary>
@@ -551,8 +556,8 @@ namespace XenAdmin
             XenModelObject<VM> vm = SelectedVM;
             if (vm == null || vm.Server.power_state != vm_power_state.Halted)
                 return;
-            using (ConfirmVMDeleteDialog dialog = new ConfirmVMDeleteDialog(vm))
-                dialog.ShowDialog(this);
+            // Modeless: the self-test run clicks the dialog from the timer tick that opened it.
+            new ConfirmVMDeleteDialog(vm).Show(this);
         }
 
         /// <summary>

@@ -35,6 +35,7 @@ namespace XenAdmin
         static void Main(string[] args)
         {
             log4net.Config.XmlConfigurator.Configure();
+            ReadTestParameters(args);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             EventThread = Thread.CurrentThread;
@@ -44,11 +45,29 @@ namespace XenAdmin
         }
 
         /// <summary>
-        /// Once the main window is up: the tip of the day, then the offer to reconnect the
-        /// remembered servers.
+        /// Takes key=value arguments (a bare key counts as key=) into the self-test run's
+        /// parameters; any such argument starts that run once the main window is up.
+        /// </summary>
+        internal static void ReadTestParameters(string[] args)
+        {
+            foreach (string arg in args)
+            {
+                int i = arg.IndexOf('=');
+                if (i < 0)
+                    AutomatedTests.TestParameters[arg] = "";
+                else
+                    AutomatedTests.TestParameters[arg.Substring(0, i)] = arg.Substring(i + 1);
+            }
+        }
+
+        /// <summary>
+        /// Once the main window is up: the self-test run when asked for, the tip of the day, then
+        /// the offer to reconnect the remembered servers.
         /// </summary>
         private static void MainWindow_Shown(object sender, EventArgs e)
         {
+            if (AutomatedTests.TestParameters.Count > 0)
+                AutomatedTests.ConfigureTestSuite();
             new TipOfTheDay().Show(Globals.TheMainWindow);
             Globals.TheMainWindow.ReconnectSavedSession();
         }

@@ -46,6 +46,7 @@ namespace XenAdmin.Dialogs
             this.DontSaveButton.Size = new System.Drawing.Size(75, 25);
             this.DontSaveButton.TabIndex = 1;
             this.DontSaveButton.Text = "&Not now";
+            this.DontSaveButton.Click += new System.EventHandler(delegate { this.Close(); });
             // 
             // SaveSessionDialog
             // 

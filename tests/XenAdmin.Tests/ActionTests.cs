@@ -115,27 +115,36 @@ namespace XenAdmin.Tests
         [Fact]
         public void LogsTabListsActionsNewestFirstAndTheHistorySwitchShowsIt()
         {
-            XenModelObject<VM> vm = NewVM(TestServer.Connect(TestServer.Host), "logs test");
+            XenConnection connection = TestServer.Connect(TestServer.Host);
+            XenModelObject<VM> vm = NewVM(connection, "logs test");
             using (MainWindow window = new MainWindow())
             {
-                window.AllowHistorySwitch = true;
-                VmAction start = new VmAction(vm.Connection, VmActionKind.Start, vm, null, null);
-                Run(start);
-                Assert.Same(window.TabPageHistory, window.TheTabControl.SelectedTab);
+                window.AddConnection(connection);
+                try
+                {
+                    window.AllowHistorySwitch = true;
+                    VmAction start = new VmAction(vm.Connection, VmActionKind.Start, vm, null, null);
+                    Run(start);
+                    Assert.Same(window.TabPageHistory, window.TheTabControl.SelectedTab);
 
-                window.TheTabControl.SelectedTab = window.TabPageHome;
-                VmAction refused = new VmAction(vm.Connection, VmActionKind.Start, vm, null, null);
-                Run(refused);
-                Assert.Same(window.TabPageHome, window.TheTabControl.SelectedTab);
+                    window.TheTabControl.SelectedTab = window.TabPageHome;
+                    VmAction refused = new VmAction(vm.Connection, VmActionKind.Start, vm, null, null);
+                    Run(refused);
+                    Assert.Same(window.TabPageHome, window.TheTabControl.SelectedTab);
 
-                var rows = window.historyPanel.HistoryListView.Items.Cast<ListViewItem>().ToList();
-                ListViewItem newest = rows.Single(r => r.Tag == refused);
-                ListViewItem older = rows.Single(r => r.Tag == start);
-                Assert.True(rows.IndexOf(newest) < rows.IndexOf(older));
-                Assert.Equal(refused.Title, newest.SubItems[0].Text);
-                Assert.Equal(ConnectionErrorMessages.LABEL_FAILED, newest.SubItems[2].Text);
-                Assert.Equal(start.Description, older.SubItems[1].Text);
-                Assert.Equal(ConnectionErrorMessages.HISTORY_DONE, older.SubItems[2].Text);
+                    var rows = window.historyPanel.HistoryListView.Items.Cast<ListViewItem>().ToList();
+                    ListViewItem newest = rows.Single(r => r.Tag == refused);
+                    ListViewItem older = rows.Single(r => r.Tag == start);
+                    Assert.True(rows.IndexOf(newest) < rows.IndexOf(older));
+                    Assert.Equal(refused.Title, newest.SubItems[0].Text);
+                    Assert.Equal(ConnectionErrorMessages.LABEL_FAILED, newest.SubItems[2].Text);
+                    Assert.Equal(start.Description, older.SubItems[1].Text);
+                    Assert.Equal(ConnectionErrorMessages.HISTORY_DONE, older.SubItems[2].Text);
+                }
+                finally
+                {
+                    Program.Globals.XenConnections.Clear();
+                }
             }
         }
     }

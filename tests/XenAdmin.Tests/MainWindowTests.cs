@@ -9,12 +9,12 @@ namespace XenAdmin.Tests
     public class MainWindowTests
     {
         [Fact]
-        public void StartsWithTheRootNodeAndTheRootTabs()
+        public void StartsWithTheRootNodeAndTheHomeTabAlone()
         {
             using (var window = new MainWindow())
             {
                 Assert.Single(window.treeView.Nodes);
-                Assert.Equal(new[] { "Home", "Logs" },
+                Assert.Equal(new[] { "Home" },
                     window.TheTabControl.Controls.Cast<TabPage>().Select(t => t.Text).ToArray());
             }
         }
@@ -42,6 +42,8 @@ namespace XenAdmin.Tests
                     Click(dialog, "AddButton_Click");
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes.Count > 0);
                     TreeNode host = window.treeView.Nodes[0].Nodes[0];
+                    Assert.Equal(new[] { "Home", "Logs" },
+                        window.TheTabControl.Controls.Cast<TabPage>().Select(t => t.Text).ToArray());
                     Assert.Equal(TestServer.Host, host.Text);
                     Assert.Contains(host.Nodes.Cast<TreeNode>(), n => n.Text == "Debian Web");
                     Assert.DoesNotContain(host.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("Debian Etch"));

@@ -10,6 +10,18 @@ namespace XenAdmin.Tests
     public class StartupTests
     {
         [Fact]
+        public void CommandLineParametersReachTheSelfTestRun()
+        {
+            AutomatedTests.TestParameters.Clear();
+            Program.ReadTestParameters(new[] { "host=lab-host1", "export", "vm=Build Server", "filename=a=b.xva" });
+            Assert.Equal("lab-host1", AutomatedTests.TestParameters["host"]);
+            Assert.Equal("", AutomatedTests.TestParameters["export"]);
+            Assert.Equal("Build Server", AutomatedTests.TestParameters["vm"]);
+            Assert.Equal("a=b.xva", AutomatedTests.TestParameters["filename"]);
+            AutomatedTests.TestParameters.Clear();
+        }
+
+        [Fact]
         public void CheckForUpdatesReportsANewerVersionOrTheError()
         {
             var found = new CheckForUpdatesAction(ConnectionErrorMessages.CHECK_FOR_UPDATES_URL);
