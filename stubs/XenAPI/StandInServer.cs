@@ -879,7 +879,8 @@ namespace XenAPI
                 try
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(path);
+                    using (FileStream file = File.OpenRead(path))
+                        doc.Load(file);
                     if (doc.DocumentElement.Name != ExportRoot)
                         throw new XmlException("not an export file");
                     recs = doc.DocumentElement.ChildNodes.OfType<XmlElement>()
