@@ -139,7 +139,7 @@ namespace XenAdmin.Tests
                 {
                     Assert.Equal("xenTabPageISCSI", wizard.myWizardProgress.Steps[1].Name);
                     wizard.IScsiNameTextBox.Text = name;
-                    wizard.IScsiTargetTextBox.Text = "192.168.10.5";
+                    wizard.IScsiTargetTextBox.Text = "san1";
                     wizard.IScsiTargetIqnTextBox.Text = "iqn.2008-01.lab.storage:target1";
                     wizard.IScsiLunTextBox.Text = "0";
                 }
