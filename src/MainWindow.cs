@@ -178,24 +178,14 @@ namespace XenAdmin
 
             public void SelectObject(string opaqueRef)
             {
-                TreeNode node = window.FindNodeByRef(window.treeView.Nodes[0], opaqueRef);
+                TreeNode node = FindNode(window.treeView.Nodes[0], delegate(TreeNode n)
+                {
+                    IXenModelObject o = window.GetXenModelObject(n);
+                    return o != null && o.ServerOpaqueRef == opaqueRef;
+                });
                 if (node != null)
                     window.treeView.SelectedNode = node;
             }
-        }
-
-        private TreeNode FindNodeByRef(TreeNode node, string opaqueRef)
-        {
-            IXenModelObject o = GetXenModelObject(node);
-            if (o != null && o.ServerOpaqueRef == opaqueRef)
-                return node;
-            foreach (TreeNode child in node.Nodes)
-            {
-                TreeNode found = FindNodeByRef(child, opaqueRef);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         #endregion
@@ -249,7 +239,7 @@ namespace XenAdmin
             foreach (XenConnection connection in Program.Globals.XenConnections)
                 AddConnectionNodes(root, connection);
             treeView.ExpandAll();
-            TreeNode toSelect = FindNodeByTag(root, selected);
+            TreeNode toSelect = selected == null ? null : FindNode(root, delegate(TreeNode n) { return selected.Equals(n.Tag); });
             treeView.SelectedNode = toSelect ?? root;
             treeView.EndUpdate();
             refreshingTree = false;
@@ -303,10 +293,7 @@ namespace XenAdmin
             List<XenModelObject<SR>> srs = new List<XenModelObject<SR>>(connection.XenModelObjectCollection.SR.Values);
             srs.Sort(compareSRNames);
             foreach (XenModelObject<SR> sr in srs)
-            {
-                if (!Program.ObjectIsHidden(sr.ServerOpaqueRef))
-                    parentOfHomeless.Nodes.Add(NewNode(sr.Local.name_label, sr, Icons.SR));
-            }
+                parentOfHomeless.Nodes.Add(NewNode(sr.Local.name_label, sr, Icons.SR));
         }
 
         private static TreeNode NewNode(string text, object tag, Icons icon)
@@ -317,15 +304,16 @@ namespace XenAdmin
             return node;
         }
 
-        private static TreeNode FindNodeByTag(TreeNode node, object tag)
+        /// <summary>
+        /// The first node, depth first from node, that meets the condition; null when none does.
+        /// </summary>
+        private static TreeNode FindNode(TreeNode node, Predicate<TreeNode> condition)
         {
-            if (tag == null)
-                return null;
-            if (tag.Equals(node.Tag))
+            if (condition(node))
                 return node;
             foreach (TreeNode child in node.Nodes)
             {
-                TreeNode found = FindNodeByTag(child, tag);
+                TreeNode found = FindNode(child, condition);
                 if (found != null)
                     return found;
             }

@@ -53,9 +53,7 @@ namespace XenAdmin.Actions
 
         private void Save(Session session, XenModelObject<Network> network)
         {
-            string networkRef = network.ServerOpaqueRef;
-            if (!network.ExistsOnServer || network.Local.Changed)
-                networkRef = network.SaveChanges(session);
+            string networkRef = network.SaveChanges(session);
 
             List<XenRef<PIF>> pifs = network.Local.PIFs;
             foreach (XenRef<PIF> r in pifs)
@@ -64,12 +62,8 @@ namespace XenAdmin.Actions
                 if (pif == null)
                     continue;
                 if (!pif.ExistsOnServer)
-                {
                     pif.Local.network = new XenRef<Network>(networkRef);
-                    pif.SaveChanges(session);
-                }
-                else if (pif.Local.Changed)
-                    pif.SaveChanges(session);
+                pif.SaveChanges(session);
             }
             if (network.ExistsOnServer)
             {

@@ -30,10 +30,7 @@ namespace XenAdmin.Actions
             try
             {
                 foreach (XenModelObject<VIF> vif in _newOrEdited)
-                {
-                    if (!vif.ExistsOnServer || vif.Local.Changed)
-                        vif.SaveChanges(session);
-                }
+                    vif.SaveChanges(session);
                 foreach (XenModelObject<VIF> vif in _dead)
                 {
                     if (vif.ExistsOnServer)

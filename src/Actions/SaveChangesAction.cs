@@ -30,10 +30,7 @@ namespace XenAdmin.Actions
         protected override void Run(Session session)
         {
             foreach (IXenModelObject o in _objects)
-            {
-                if (o.LocalXenObject.Changed || !o.ExistsOnServer)
-                    o.SaveChanges(session);
-            }
+                o.SaveChanges(session);
         }
     }
 }

@@ -18,7 +18,8 @@ namespace XenAdmin.Model
 
         /// <summary>
         /// Writes the local changes to the server (creating the object when it exists only
-        /// locally) and returns the server's reference to it.
+        /// locally; an unchanged server object is left as it is) and returns the server's
+        /// reference to it.
         /// </summary>
         string SaveChanges(Session session);
     }

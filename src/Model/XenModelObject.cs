@@ -49,7 +49,11 @@ namespace XenAdmin.Model
 
         public string SaveChanges(Session session)
         {
-            return _local.SaveChanges(session, ExistsOnServer ? ServerOpaqueRef : null, ExistsOnServer ? _server : null);
+            if (!ExistsOnServer)
+                return _local.SaveChanges(session, null, null);
+            if (_local.Changed)
+                _local.SaveChanges(session, ServerOpaqueRef, _server);
+            return ServerOpaqueRef;
         }
 
         /// <summary>
