@@ -66,7 +66,7 @@ namespace XenAdmin.SettingsPanels
                 _vm.Local.HVM_boot_params = new Dictionary<string, string>(_vm.Server.HVM_boot_params);
         }
 
-        private void Move(int by)
+        private void MoveSelected(int by)
         {
             int i = BootListBox.SelectedIndex;
             char[] order = Order.ToCharArray();
@@ -86,12 +86,12 @@ namespace XenAdmin.SettingsPanels
 
         private void UpButton_Click(object sender, EventArgs e)
         {
-            Move(-1);
+            MoveSelected(-1);
         }
 
         private void DownButton_Click(object sender, EventArgs e)
         {
-            Move(1);
+            MoveSelected(1);
         }
 
         private void BootListBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -79,7 +79,7 @@ namespace XenAdmin.Wizards
         /// <summary>
         /// Where the storage is, as the summary and the SR's description show it.
         /// </summary>
-        private string Location
+        private string SrLocation
         {
             get
             {
@@ -110,7 +110,7 @@ namespace XenAdmin.Wizards
             if (wizardProgress.CurrentStepTabPage == LocationPage)
                 buttonNext.Enabled = LocationFilled();
             else if (wizardProgress.IsLastStep)
-                textBoxComplete.Text = string.Format(ConnectionErrorMessages.NEWSR_NAME_PATH, SrName, Location);
+                textBoxComplete.Text = string.Format(ConnectionErrorMessages.NEWSR_NAME_PATH, SrName, SrLocation);
 
             FocusFirstControl(wizardProgress.CurrentStepTabPage.Controls);
             if (wizardProgress.IsLastStep && buttonFinish.CanFocus)
@@ -136,7 +136,7 @@ namespace XenAdmin.Wizards
                 deviceConfig["serverpath"] = share[1];
                 if (serverOptionsTextBox.Text.Trim().Length > 0)
                     deviceConfig["options"] = serverOptionsTextBox.Text.Trim();
-                description = string.Format(ConnectionErrorMessages.NEWSR_DESCRIPTION, Location);
+                description = string.Format(ConnectionErrorMessages.NEWSR_DESCRIPTION, SrLocation);
             }
             else if (LocationPage == xenTabPageISCSI)
             {
@@ -144,14 +144,14 @@ namespace XenAdmin.Wizards
                 deviceConfig["target"] = IScsiTargetTextBox.Text.Trim();
                 deviceConfig["targetIQN"] = IScsiTargetIqnTextBox.Text.Trim();
                 deviceConfig["LUN"] = IScsiLunTextBox.Text.Trim();
-                description = string.Format(ConnectionErrorMessages.NEWSR_DESCRIPTION, Location);
+                description = string.Format(ConnectionErrorMessages.NEWSR_DESCRIPTION, SrLocation);
             }
             else
             {
                 type = "lvm";
                 shared = false;
                 deviceConfig["device"] = LocalDeviceTextBox.Text.Trim();
-                description = string.Format(ConnectionErrorMessages.NEWSR_LOCAL_DESCRIPTION, Location);
+                description = string.Format(ConnectionErrorMessages.NEWSR_LOCAL_DESCRIPTION, SrLocation);
             }
 
             XenModelObject<Host> master = Helpers.GetMaster(connection);
