@@ -207,6 +207,17 @@ namespace XenAdmin
             RequestTreeRefresh();
         }
 
+        /// <summary>
+        /// Closing the window closes the connections, so that none is dropped as the program ends.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            foreach (XenConnection connection in Program.Globals.XenConnections)
+                if (connection.IsConnected)
+                    connection.Disconnect();
+            base.OnFormClosed(e);
+        }
+
         private void Collection_CollectionChanged(object sender, CollectionChangeEventArgs e)
         {
             RequestTreeRefresh();

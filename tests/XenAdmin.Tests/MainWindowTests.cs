@@ -52,6 +52,15 @@ namespace XenAdmin.Tests
                     window.treeView.SelectedNode = host;
                     Click(window, "DisconnectMenuItem_Click");
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Tag is Network.XenConnection);
+
+                    dialog = new AddServerDialog();
+                    dialog.Show();
+                    dialog.ServerNameComboBox.Text = TestServer.Host;
+                    dialog.PasswordTextBox.Text = "password";
+                    Click(dialog, "AddButton_Click");
+                    TestServer.WaitUntil(() => Program.Globals.XenConnections.Any(c => c.IsConnected));
+                    Click(window, "exitToolStripMenuItem_Click");
+                    Assert.DoesNotContain(Program.Globals.XenConnections, c => c.IsConnected);
                 }
                 finally
                 {
