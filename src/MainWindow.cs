@@ -193,11 +193,16 @@ namespace XenAdmin
         #region Connections and the tree
 
         /// <summary>
-        /// Adds a connected server to the program: it is listed, and the tree follows it.
+        /// Adds a connected server to the program: it is listed, in place of a disconnected entry
+        /// of the same name, and the tree follows it.
         /// </summary>
         internal void AddConnection(XenConnection connection)
         {
-            Program.Globals.XenConnections.Add(connection);
+            int i = Program.Globals.XenConnections.FindIndex(x => x.Hostname == connection.Hostname);
+            if (i < 0)
+                Program.Globals.XenConnections.Add(connection);
+            else
+                Program.Globals.XenConnections[i] = connection;
             XenModelObjectCollection c = connection.XenModelObjectCollection;
             c.Pool.CollectionChanged += Collection_CollectionChanged;
             c.Host.CollectionChanged += Collection_CollectionChanged;

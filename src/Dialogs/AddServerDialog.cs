@@ -38,6 +38,11 @@ namespace XenAdmin.Dialogs
             if (ServerNameComboBox.Text.Trim().Length == 0 || connection != null)
                 return;
             ErrorLabel.Text = "";
+            if (Program.Globals.XenConnections.Exists(c => c.IsConnected && c.Hostname == ServerNameComboBox.Text.Trim()))
+            {
+                ErrorLabel.Text = ConnectionErrorMessages.ERROR_EXISTS;
+                return;
+            }
             AddButton.Enabled = false;
             connection = new XenConnection(ServerNameComboBox.Text.Trim(), UsernameTextBox.Text, PasswordTextBox.Text);
             connection.ConnectionResult += connection_ConnectionResult;

@@ -58,7 +58,17 @@ namespace XenAdmin.Tests
                     dialog.ServerNameComboBox.Text = TestServer.Host;
                     dialog.PasswordTextBox.Text = "password";
                     Click(dialog, "AddButton_Click");
-                    TestServer.WaitUntil(() => Program.Globals.XenConnections.Any(c => c.IsConnected));
+                    TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Nodes.Count > 0);
+                    Assert.Single(window.treeView.Nodes[0].Nodes);
+
+                    dialog = new AddServerDialog();
+                    dialog.Show();
+                    dialog.ServerNameComboBox.Text = TestServer.Host;
+                    dialog.PasswordTextBox.Text = "password";
+                    Click(dialog, "AddButton_Click");
+                    Assert.Equal(ConnectionErrorMessages.ERROR_EXISTS, dialog.ErrorLabel.Text);
+                    dialog.Close();
+                    Assert.Single(Program.Globals.XenConnections);
                     Click(window, "exitToolStripMenuItem_Click");
                     Assert.DoesNotContain(Program.Globals.XenConnections, c => c.IsConnected);
                 }
