@@ -144,7 +144,7 @@ namespace XenAPI
             if (v is bool)
                 return (bool)v ? "true" : "false";
             if (v is IDictionary)
-                return string.Join(";", ((IDictionary)v).Cast<DictionaryEntry>().Select(e => e.Key + "=" + Format(e.Value)));
+                return string.Join(";", ((IDictionary)v).Keys.Cast<object>().Select(k => k + "=" + Format(((IDictionary)v)[k])));
             return Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 

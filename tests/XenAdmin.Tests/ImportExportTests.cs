@@ -26,7 +26,7 @@ namespace XenAdmin.Tests
             XenConnection connection = TestServer.Connect(TestServer.Host);
             Session session = connection.NewSession();
             string name = "export test " + Guid.NewGuid();
-            string template = VM.get_all_records(session).First(kv => kv.Value.name_label.StartsWith("Debian")).Key;
+            string template = VM.get_all_records(session).First(kv => kv.Value.name_label.StartsWith("Windows Server")).Key;
             XenRef<VM> vmRef = VM.clone(session, template, name);
             TestServer.WaitUntil(() => connection.Resolve(vmRef) != null);
             string path = Path.GetTempFileName();
@@ -40,6 +40,7 @@ namespace XenAdmin.Tests
             Assert.True(import.Succeeded);
             VM back = VM.get_all_records(session).Values.Single(v => v.name_label == name);
             Assert.Equal(vm_power_state.Running, back.power_state);
+            Assert.Equal("dc", back.HVM_boot_params["order"]);
             Assert.Contains(back.VBDs, b => VBD.get_record(session, b).type == vbd_type.Disk
                 && VDI.get_record(session, VBD.get_record(session, b).VDI).SR.ServerOpaqueRef == sr.ServerOpaqueRef);
             File.Delete(path);
