@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace XenAdmin.Core
@@ -27,6 +28,26 @@ namespace XenAdmin.Core
                         e.Value = string.Format(format, (long)e.Value / GB);
                 };
             }
+            // Mono keeps a binding cleared or removed from its control's DataBindings writing the
+            // control's value into its record. Its first Format comes as it is added to the
+            // control; from then on it watches those DataBindings and, once it has left them,
+            // writes no more.
+            ConvertEventHandler added = null;
+            added = delegate
+            {
+                binding.Format -= added;
+                ControlBindingsCollection bindings = binding.Control.DataBindings;
+                CollectionChangeEventHandler left = null;
+                left = delegate
+                {
+                    if (bindings[binding.PropertyName] == binding)
+                        return;
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                    bindings.CollectionChanged -= left;
+                };
+                bindings.CollectionChanged += left;
+            };
+            binding.Format += added;
             return binding;
         }
     }

@@ -191,12 +191,15 @@ namespace XenAdmin.Tests
                 Assert.DoesNotContain(rows, vdi => vdi == null);
                 Assert.Equal("second", rows[1].Server.name_label);
 
+                // The edit reaches only the selected disk, not the one selected before.
+                panel.TheHeaderListBox.SelectedIndex = 1;
                 panel.TheHeaderListBox.SelectedIndex = 0;
                 TextBox name = Field<TextBox>(panel, "NameTextBox");
                 name.Text = "renamed disk";
-                name.DataBindings["Text"].WriteValue();
+                panel.ValidateChildren();
                 MainWindowTests.Click(panel, "ApplySettingsButton_Click");
                 TestServer.WaitUntil(() => rows[0].Server.name_label == "renamed disk");
+                Assert.Equal("second", rows[1].Local.name_label);
 
                 panel.TheHeaderListBox.SelectedIndex = 1;
                 ConfirmNextMessageBox();
@@ -305,6 +308,18 @@ namespace XenAdmin.Tests
                 PIF pif = c[0].Resolve(vlan.Server.PIFs[0]).Server;
                 Assert.Equal(42, pif.VLAN);
                 Assert.Equal("eth1", pif.device);
+
+                // The edit reaches only the selected network, not the one selected before.
+                XenModelObject<XenAPI.Network> first = (XenModelObject<XenAPI.Network>)list.Items[0].TheObject;
+                string firstName = first.Server.name_label;
+                list.SelectedIndex = 0;
+                list.SelectedItem = vlan;
+                Field<TextBox>(panel, "HostNameTextBox").Text = "VLAN 43";
+                panel.ValidateChildren();
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => vlan.Server.name_label == "VLAN 43" && !vlan.Locked);
+                Assert.Equal(firstName, first.Local.name_label);
+                Assert.Equal(firstName, first.Server.name_label);
 
                 list.SelectedItem = vlan;
                 MainWindowTests.Click(panel, "RemoveNetworkButton_Click");
