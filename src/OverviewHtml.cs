@@ -86,7 +86,7 @@ namespace XenAdmin
                         {
                             foreach (XenModelObject<Host> currentHost in connection.XenModelObjectCollection.Host.Values)
                             {
-                                RenderServerOverview(0, html, imageBase, connection, currentHost, true);
+                                RenderServerOverview(0, html, imageBase, connection, currentHost, false);
                             }
                         }
                     }

@@ -80,6 +80,7 @@ namespace XenAdmin.Tests
                 wizard.pathPicker.PathTextBox.Text = path;
                 Assert.True(wizard.pathPicker.ValidPath());
                 Assert.True(wizard.buttonNext.Enabled);
+                Assert.False(wizard.startVmOnFinish.Bounds.IntersectsWith(wizard.startVmOnFinish.Parent.Controls["textBoxComplete"].Bounds));
             }
             File.Delete(path);
             connection.Disconnect();

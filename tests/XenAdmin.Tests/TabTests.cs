@@ -88,6 +88,7 @@ namespace XenAdmin.Tests
                 string all = OverviewHtml.GenerateContents(null, null, null, null);
                 foreach (string name in new[] { "lab-host1", "Lab Pool", "lab-pool1", "lab-pool2" })
                     Assert.Contains("<b>" + name + "</b>", all);
+                Assert.All(c[0].XenModelObjectCollection.VM.Values.Where(v => !v.Server.is_a_template && !v.Server.is_control_domain), v => Assert.Contains(v.ServerOpaqueRef, all));
                 Assert.Contains("InstallTools(", all);
             }, TestServer.Host, TestServer.Pool);
         }
@@ -271,6 +272,7 @@ namespace XenAdmin.Tests
                 Assert.Single(list.Items);
                 MainWindowTests.Click(panel, "ApplySettingsButton_Click");
                 TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VIFs).Count == 1 && !vm.Locked);
+                Assert.Contains(window.historyPanel.HistoryListView.Items.Cast<ListViewItem>(), r => r.Tag is Actions.ChangeVIFsAction && r.SubItems[0].Text != "" && r.SubItems[1].Text != "");
                 Assert.DoesNotContain(second, VIF.get_all_records(session).Keys.Select(r => r.ServerOpaqueRef));
 
                 VM.destroy(session, vmRef);
@@ -296,6 +298,7 @@ namespace XenAdmin.Tests
                 wizard.NICComboBox.SelectedItem = "NIC 1";
                 wizard.VLANUpDown.Value = 42;
                 wizard.buttonNext.PerformClick();
+                Assert.Equal("Create the new network", Field<Label>(wizard, "labelWizard").Text);
                 Assert.True(wizard.buttonFinish.Enabled);
                 wizard.buttonFinish.PerformClick();
 
