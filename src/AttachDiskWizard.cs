@@ -59,8 +59,8 @@ namespace XenAdmin
         }
         private Boolean nextButtonEnabled()
         {
-            // This compares the text form of the Steps collection with a page name.
-            if (this.wizardProgress.Steps.ToString() == "xenTabPageSource")
+            // On the first page, Next needs a selected disk.
+            if (this.wizardProgress.CurrentStepTabPage == this.xenTabPageSource)
             {
                 if (this.listBoxVDIs.SelectedItem != null)
                     return true;
@@ -122,6 +122,8 @@ namespace XenAdmin
             this.chkboxReadOnly.Enabled = true;
             chkboxReadOnly.Checked = false;
             listBoxVDIs.Items.Clear();
+            // Clearing the list raises no selection change, so Next is looked at here.
+            buttonNext.Enabled = nextButtonEnabled();
             if (listBoxSRs.SelectedItem == null)
                 return;
             SR sr = ((XenModelObject<SR>)listBoxSRs.SelectedItem).Local;

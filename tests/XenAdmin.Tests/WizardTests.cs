@@ -76,8 +76,11 @@ namespace XenAdmin.Tests
 
             var wizard = new AttachDiskWizard(connection, vm, FreeUserdevice(connection, vm));
             wizard.Show();
-            Field<ListBox>(wizard, "listBoxSRs").SelectedItem = local;
             ListBox vdis = Field<ListBox>(wizard, "listBoxVDIs");
+            Field<ListBox>(wizard, "listBoxSRs").SelectedItem = null;
+            Assert.Empty(vdis.Items);
+            Assert.False(wizard.buttonNext.Enabled);
+            Field<ListBox>(wizard, "listBoxSRs").SelectedItem = local;
             vdis.SelectedItem = vdis.Items.Cast<XenModelObject<VDI>>().Single(d => d.ServerOpaqueRef == vdiRef);
             wizard.buttonNext.PerformClick();
             Field<CheckBox>(wizard, "chkboxReadOnly").Checked = true;
