@@ -29,11 +29,7 @@ namespace XenAdmin.Tests
                 Program.Globals.TheMainWindow = window;
                 try
                 {
-                    var dialog = new AddServerDialog();
-                    dialog.Show();
-                    dialog.ServerNameComboBox.Text = TestServer.Host;
-                    dialog.PasswordTextBox.Text = "wrong";
-                    Click(dialog, "AddButton_Click");
+                    var dialog = AddHost("wrong");
                     TestServer.WaitUntil(() => dialog.ErrorLabel.Text.Length > 0);
                     Assert.Contains(ConnectionErrorMessages.ERROR_AUTHENTICATION, dialog.ErrorLabel.Text);
                     Assert.Empty(window.treeView.Nodes[0].Nodes);
@@ -53,19 +49,11 @@ namespace XenAdmin.Tests
                     Click(window, "DisconnectMenuItem_Click");
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Tag is Network.XenConnection);
 
-                    dialog = new AddServerDialog();
-                    dialog.Show();
-                    dialog.ServerNameComboBox.Text = TestServer.Host;
-                    dialog.PasswordTextBox.Text = "password";
-                    Click(dialog, "AddButton_Click");
+                    dialog = AddHost("password");
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Nodes.Count > 0);
                     Assert.Single(window.treeView.Nodes[0].Nodes);
 
-                    dialog = new AddServerDialog();
-                    dialog.Show();
-                    dialog.ServerNameComboBox.Text = TestServer.Host;
-                    dialog.PasswordTextBox.Text = "password";
-                    Click(dialog, "AddButton_Click");
+                    dialog = AddHost("password");
                     Assert.Equal(ConnectionErrorMessages.ERROR_EXISTS, dialog.ErrorLabel.Text);
                     dialog.Close();
                     Assert.Single(Program.Globals.XenConnections);
@@ -78,6 +66,19 @@ namespace XenAdmin.Tests
                     Program.Globals.TheMainWindow = null;
                 }
             }
+        }
+
+        /// <summary>
+        /// An Add Server dialog, shown, that has been asked to add the test host.
+        /// </summary>
+        private static AddServerDialog AddHost(string password)
+        {
+            var dialog = new AddServerDialog();
+            dialog.Show();
+            dialog.ServerNameComboBox.Text = TestServer.Host;
+            dialog.PasswordTextBox.Text = password;
+            Click(dialog, "AddButton_Click");
+            return dialog;
         }
 
         internal static void Click(object target, string handler)
