@@ -131,6 +131,9 @@ namespace XenAdmin
                 pages.Add(TabPageHistory);
 
             TabPage selected = TheTabControl.SelectedTab;
+            // Under Mono the tab control fails when the focus leaves one of its pages while they
+            // are replaced, so the focus moves to the tree first.
+            treeView.Select();
             TheTabControl.SuspendLayout();
             TheTabControl.TabPages.Clear();
             TheTabControl.TabPages.AddRange(pages.ToArray());

@@ -24,11 +24,12 @@ namespace XenAdmin.Tests
         {
             using (var window = new MainWindow())
             {
-                window.CreateControl();
-                var handle = window.Handle;
+                window.Show();
                 Program.Globals.TheMainWindow = window;
                 try
                 {
+                    // The focus in a tab page while the tabs are rebuilt.
+                    window.TabPageHome.Controls[0].Select();
                     var dialog = AddHost("wrong");
                     TestServer.WaitUntil(() => dialog.ErrorLabel.Text.Length > 0);
                     Assert.Contains(ConnectionErrorMessages.ERROR_AUTHENTICATION, dialog.ErrorLabel.Text);
@@ -46,6 +47,7 @@ namespace XenAdmin.Tests
                     Assert.Null(AddServerDialog.TheAddServerDialog);
 
                     window.treeView.SelectedNode = host;
+                    window.TabPageOverview.Controls[0].Select();
                     Click(window, "DisconnectMenuItem_Click");
                     TestServer.WaitUntil(() => window.treeView.Nodes[0].Nodes[0].Tag is Network.XenConnection);
 
