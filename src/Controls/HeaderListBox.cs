@@ -153,7 +153,8 @@ namespace XenAdmin.Controls
             get { return selectedIndex; }
             set
             {
-                int index = value >= 0 && value < items.Count ? value : -1;
+                // While there are rows one is selected, as a grid always has a current row.
+                int index = value >= 0 && value < items.Count ? value : items.Count > 0 ? 0 : -1;
                 bool changed = index != selectedIndex;
                 selectedIndex = index;
                 populating = true;

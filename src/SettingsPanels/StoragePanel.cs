@@ -1017,6 +1017,8 @@ namespace XenAdmin.SettingsPanels
                         DescTextBox.DataBindings.Add(BindingUtility.CreateBinding("Text", sr.Local, "name_description"));
                         SizeTextBox.DataBindings.Clear();
                         SizeTextBox.DataBindings.Add(BindingUtility.CreateBinding("Text", sr.Local, "physical_size", ConnectionErrorMessages.STORAGEPANEL_GB));
+                        SizeTextBox.Visible = true;
+                        numericUpDownSize.Visible = false;
                         DetachButton.Enabled = sr.Local.IsDetachable(sr.Connection);
                     }
                 }

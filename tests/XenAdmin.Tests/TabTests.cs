@@ -208,6 +208,16 @@ namespace XenAdmin.Tests
                 TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VBDs).Count == 2);
                 Assert.Equal("second", VDI.get_record(session, second).name_label);
 
+                // Shown after another VM's Disk 1, the VM's only disk row is the one edited.
+                Select(window, VMNamed(c[0], "Build Server"));
+                panel.TheHeaderListBox.SelectedIndex = 1;
+                Select(window, vm);
+                name.Text = "edited disk";
+                panel.ValidateChildren();
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => rows[0].Server.name_label == "edited disk");
+                Assert.Contains(c[0].XenModelObjectCollection.VDI.Values, d => d.Local.name_label == "Build Server scratch");
+
                 panel.TheHeaderListBox.SelectedIndex = 0;
                 ConfirmNextMessageBox();
                 MainWindowTests.Click(panel, "RemoveDriveButton_Click");
