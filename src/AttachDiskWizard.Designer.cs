@@ -18,6 +18,8 @@ namespace XenAdmin
             {
                 components.Dispose();
             }
+            if (disposing)
+                TextFont.Dispose();
             base.Dispose(disposing);
         }
 

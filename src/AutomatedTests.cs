@@ -8,6 +8,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using System.Security;
 
 using log4net;
 using XenAPI;
@@ -95,11 +96,12 @@ namespace XenAdmin
             // AppendAllText.
             File.WriteAllText(RESULTSFILE, xmlHeader, Encoding.UTF8);
             // When a single testname is given, the aggregate "All" entry is never pushed, so only
-            // that test and its dependency chain run. That run then has no ExitApplication step,
-            // and nothing appends the footer. The key looked up here must also exist in
-            // TestDependencies, or the first tick throws KeyNotFoundException.
+            // that test and its dependency chain run, followed by ExitApplication, which appends
+            // the footer. The key looked up here must also exist in TestDependencies, or the first
+            // tick throws KeyNotFoundException.
             if (TestParameters.ContainsKey("testname"))
             {
+                testStack.Push("ExitApplication");
                 testStack.Push(TestParameters["testname"]);
                 // Dropping any stale result for the chosen test means its result will be written
                 // again when it finishes, because RunDebugTests skips writing for names that
@@ -568,6 +570,10 @@ namespace XenAdmin
                 log.Error("AutomatedTests: Error writing screencap to file", e);
                 return false;
             }
+            finally
+            {
+                image.Dispose();
+            }
         }
 
         /// <summary>
@@ -595,13 +601,12 @@ namespace XenAdmin
 
         /// <summary>
         /// Appends one test element per finished test. The name, log and exception text are
-        /// inserted as they are, with no XML escaping, so characters such as &lt; or &amp; inside a
-        /// message end up in the markup.
+        /// XML-escaped, so characters such as &lt; or &amp; inside a message stay text.
         /// </summary>
         public static void writeResultToFile()
         {
             StringBuilder xmlResult = new StringBuilder();
-            xmlResult.Append("\t<test>\n\t\t\t<name>" + testInProgress + "(" + testModule + ")</name>\n\t\t\t");
+            xmlResult.Append("\t<test>\n\t\t\t<name>" + SecurityElement.Escape(testInProgress + "(" + testModule + ")") + "</name>\n\t\t\t");
             // Pass/fail comes only from testPassed. A testError string set while testPassed is
             // still true is not written.
             xmlResult.Append("<state>" + (testPassed ? "Pass" : "Fail") + "</state>\n\t\t");
@@ -611,18 +616,18 @@ namespace XenAdmin
                 // testError always comes first on a failure. The exception details follow only
                 // when testException is set; nothing in this file sets it, so it is always null
                 // after the reset in RunDebugTests.
-                xmlResult.Append("Test Error: " + testError + ".");
+                xmlResult.Append("Test Error: " + SecurityElement.Escape(testError) + ".");
                 if (testException != null)
                 {
-                    xmlResult.Append("Test Exception Message: [" + testException.Message + "]\n");
-                    xmlResult.Append("Test Exception Trace: [" + testException.StackTrace + "]\n");
-                    xmlResult.Append("Test Exception (Full): [" + testException.ToString() + "]");
+                    xmlResult.Append("Test Exception Message: [" + SecurityElement.Escape(testException.Message) + "]\n");
+                    xmlResult.Append("Test Exception Trace: [" + SecurityElement.Escape(testException.StackTrace) + "]\n");
+                    xmlResult.Append("Test Exception (Full): [" + SecurityElement.Escape(testException.ToString()) + "]");
                 }
                 xmlResult.Append("\n\t\t\t</log>\n\t\t</test>\n\t");
             }
             else
             {
-                xmlResult.Append("\t<log>" + logMessage + "</log>\n\t\t</test>\n\t");
+                xmlResult.Append("\t<log>" + SecurityElement.Escape(logMessage) + "</log>\n\t\t</test>\n\t");
             }
             File.AppendAllText(RESULTSFILE, xmlResult.ToString(), Encoding.UTF8);
         }
@@ -850,14 +855,16 @@ namespace XenAdmin
                 }
 
                 // While the wizard is still open the selected node must be a host. Polling after
-                // Finish also passes through here, and a failure here sets the error but returns
+                // Finish also passes through here, and a failure there sets the error but returns
                 // without popping the stack, so the test stays on top and is retried on the next
-                // tick.
+                // tick; a failure before the import has started ends the test.
                 xmo = TheMainWindow.GetXenModelObject(TheTree.SelectedNode);
                 if (xmo == null || !(xmo.ServerXenObject is Host))
                 {
                     testPassed = false;
                     testError = "Could not find host to import to!";
+                    if (testActive == null)
+                        testStack.Pop();
                     return;
                 }
                 if (ImportVMWizard.TheImportVMWizard != null)
@@ -1548,9 +1555,6 @@ namespace XenAdmin
                 {
                     testModule = NewSRWizard.TheSRWizard.myWizardProgress.Steps[WizardStep].Text;
                 }
-                // A fresh local on every tick, so help failures from earlier ticks are not kept.
-                // Only the current tick's failure can reach testError.
-                String failedContextList = "";
                 // loop_count goes up on every tick, including while pages are being filled, so the
                 // 30-tick limit covers both stepping through the wizard and waiting for the SR.
                 if (WizardCompleted && loop_count < 30)
@@ -1617,6 +1621,7 @@ namespace XenAdmin
                         // NFS is the default. A test_sr_type parameter replaces it on any later
                         // page, before the type page is handled.
                         testContext = "NFS"; // Set the default SR to create
+                        failedContextList = "";
                         testActive = "CreateSR";
                     }
 
@@ -1860,8 +1865,8 @@ namespace XenAdmin
             /// <summary>
             /// Drives the New VM wizard one page per tick, opening F1 help on each, then polls
             /// until the node count grows and the test VM shows as Running. 300000 ms at 6000 ms
-            /// per tick gives 50 polling ticks. As in TestCreateSR, failedContextList is a local
-            /// and is emptied on every tick.
+            /// per tick gives 50 polling ticks. As in TestCreateSR, failedContextList gathers the
+            /// help failures of every tick and is emptied when the test starts.
             /// </summary>
             public static void TestCreateVM(Object sender, EventArgs args)
             {
@@ -1872,7 +1877,6 @@ namespace XenAdmin
                     testModule = NewVMWizard.TheVMWizard._wizardProgress.Steps[WizardStep].Text;
                 }
                 long MAX_WAIT_MS = 300000L;
-                String failedContextList = "";
                 // Check if the VM is created
                 if (testActive != null && testActive.Equals("CreateVM"))
                 {
@@ -1889,6 +1893,8 @@ namespace XenAdmin
                             log.Debug("AutomatedTests: Could not find test VM!");
                             WizardStep = 0;
                             testActive = null;
+                            loop_count = 0;
+                            oldState = null;
                             testStack.Pop();
                             return;
                         }
@@ -1904,6 +1910,8 @@ namespace XenAdmin
                             log.Debug("AutomatedTests: VM node not found!");
                             WizardStep = 0;
                             testActive = null;
+                            loop_count = 0;
+                            oldState = null;
                             testStack.Pop();
                             return;
                         }
@@ -1954,6 +1962,7 @@ namespace XenAdmin
                     if (testActive == null)
                     {
                         oldState = TheTree.GetNodeCount(true);
+                        failedContextList = "";
                         testActive = "CreateVM";
                     }
                     if (GenerateScreenCaps && !captureToFile(NewVMWizard.TheVMWizard, "UITest_ScreenCap_" + ImageCounter + ".bmp"))
@@ -2167,6 +2176,11 @@ namespace XenAdmin
                 {
                     if (TheTree.SelectedNode == null)
                     {
+                        if (failedTabHelpContexts.Length > 0)
+                        {
+                            testPassed = false;
+                            testError = "Failed to launch context help for " + failedTabHelpContexts;
+                        }
                         testActive = null;
                         testStack.Pop();
                         return;
@@ -2506,14 +2520,18 @@ namespace XenAdmin
             }
             
             /// <summary>
-            /// Starts an export and returns. The test stays active until action_Completed clears
-            /// testActive and pops it, so every tick in between returns at once and writes nothing.
-            /// There is no timeout.
+            /// Starts an export and returns. The test stays active until the first tick that finds
+            /// the export completed hands it to action_Completed, which clears testActive and pops
+            /// it; every tick before that returns at once and writes nothing. There is no timeout.
             /// </summary>
             public static void TestExportVM(Object sender, EventArgs args)
             {
                 if (testActive != null)
+                {
+                    if (activeAction.IsCompleted)
+                        action_Completed(activeAction, EventArgs.Empty);
                     return;
+                }
             
                 testActive = "ExportVM";
 
@@ -2541,17 +2559,16 @@ namespace XenAdmin
                 }
 
                 XenModelObject<VM> vm = (XenModelObject<VM>)xmo;
-                // Sparse export (last argument true). The completion handler is attached before
-                // RunAsync so a fast completion is not missed.
+                // Sparse export (last argument true). It is kept in activeAction before RunAsync so
+                // the polling ticks can see its completion.
                 AsyncAction action = new ExportVmAction(vm.Connection, null, vm, AutomatedTests.TestParameters["filename"], true);
-                action.Completed += new EventHandler<EventArgs>(action_Completed);
+                activeAction = action;
                 action.RunAsync();
             }
 
             /// <summary>
-            /// Runs when the export finishes. It pops the stack and clears testActive, so the
-            /// result is written on the next timer tick. That tick resets testPassed and testError
-            /// first, so what is set here does not reach the file.
+            /// Runs on the tick that finds the export finished. It pops the stack and clears
+            /// testActive, so the result, with what is set here, is written at the end of that tick.
             /// </summary>
             private static void action_Completed(object sender, EventArgs e)
             {
@@ -2562,6 +2579,7 @@ namespace XenAdmin
                     testError = action.Exception == null ? "Null exception" : action.Exception.ToString();
                 }
                 testActive = null;
+                activeAction = null;
                 testStack.Pop();
             }
 
@@ -2710,13 +2728,19 @@ namespace XenAdmin
         /// </summary>
         private static BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public;
         /// <summary>
-        /// Export action started by TestAutoExportVM. It must be cleared on every exit path,
-        /// because the next polling tick uses it to decide whether to keep waiting.
+        /// Export action started by TestAutoExportVM or TestExportVM. It must be cleared on every
+        /// exit path, because the next polling tick uses it to decide whether to keep waiting.
         /// </summary>
         public static AsyncAction activeAction = null;
         
         /// <summary>
-        /// Collected across all ticks of TabLayoutCheck, unlike the per-tick lists in the wizard
+        /// Help pages that failed to open, collected across the ticks of CreateVM or CreateSR and
+        /// emptied when either starts.
+        /// </summary>
+        private static String failedContextList = "";
+
+        /// <summary>
+        /// Collected across all ticks of TabLayoutCheck, like failedContextList in the wizard
         /// tests. It is never cleared, so entries stay for the whole run.
         /// </summary>
         private static String failedTabHelpContexts = "";

@@ -48,13 +48,21 @@ namespace XenAdmin
                     listBoxSRs.Items.Add(sr);
                 }
             }
-            // With no eligible repository nothing is selected, and FinishWizard then casts a null
-            // SelectedItem.
+            // With no eligible repository nothing is selected, and Next stays off on the location
+            // page (see WizardProgress_EnteringStep).
             if (listBoxSRs.Items.Count > 0)
             {
                 listBoxSRs.SelectedIndex = 0;
             }
             showVBDWarningDelegate = new ShowWarningDelegate(ShowVBDWarningBox);
+        }
+
+        protected override void WizardProgress_EnteringStep(object sender, EventArgs e)
+        {
+            base.WizardProgress_EnteringStep(sender, e);
+            // The location page needs a selected repository before the wizard can go on.
+            if (wizardProgress.CurrentStepTabPage == xenTabPageDiskLocation && listBoxSRs.SelectedItem == null)
+                buttonNext.Enabled = false;
         }
 
         protected override void FinishWizard()
@@ -139,11 +147,11 @@ namespace XenAdmin
 
         private void listBoxSRs_DrawItem(object sender, DrawItemEventArgs e)
         {
-            // A new font is created on every draw call and is not disposed.
-            System.Drawing.Font TextFont = new System.Drawing.Font("Verdana", 8);
             // Index is -1 when the list is empty; there is nothing to draw.
             if (e.Index < 0)
                 return;
+            // A font is made for each draw and disposed at its end.
+            System.Drawing.Font TextFont = new System.Drawing.Font("Verdana", 8);
             XenModelObject<SR> sr = (XenModelObject<SR>)listBoxSRs.Items[e.Index];
             if ((e.State & DrawItemState.Selected) > 0)
                 e.Graphics.FillRectangle(System.Drawing.Brushes.Navy, e.Bounds);
@@ -152,7 +160,7 @@ namespace XenAdmin
             e.Graphics.DrawString(sr.Local.name_label, TextFont,
                ((e.State & DrawItemState.Selected) > 0) ? System.Drawing.Brushes.White : System.Drawing.Brushes.Black,
                e.Bounds.Left + 5, e.Bounds.Top + 1);
-
+            TextFont.Dispose();
         }
 
         private void NewDiskWizard_HelpRequested(object sender, HelpEventArgs hlpevent)

@@ -189,8 +189,8 @@ namespace XenAdmin
                 total += cpu.Server.utilisation;
                 count++;     
             }
-            // An empty CPU list gives 0/0 = NaN. No exception is thrown here.
-            return total/count;
+            // An empty CPU list gives DEFAULT_CPU_USAGE, as for a VM with no VCPUs.
+            return (count == 0) ? DEFAULT_CPU_USAGE : total/count;
         }
 
         /// <summary>

@@ -32,10 +32,10 @@ namespace XenAdmin.Network
             {
                 case Phase.Start:
 
-                    // Advanced before downloading, so the download never runs twice, even if it
-                    // throws.
+                    // Advanced only once the download has succeeded, so a failed one runs again.
+                    XenObjectCollection objects = StartPhase();
                     _phase = Phase.ListenForEvents;
-                    return StartPhase();
+                    return objects;
 
                 case Phase.ListenForEvents:
                     return _listener.GetUpdates(_session);

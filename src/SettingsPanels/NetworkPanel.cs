@@ -446,6 +446,7 @@ namespace XenAdmin.SettingsPanels
                 NewNetworks.Clear();
                 DeadNetworks.Clear();
                 NewVIFs.Clear();
+                DeadVIFs.Clear();
                 // The handler is unhooked from the previous object before the new one replaces it,
                 // so edits to an object no longer shown do not rebuild this list.
                 if (_xenModelObject != null)
@@ -1176,9 +1177,9 @@ namespace XenAdmin.SettingsPanels
             // BuildList, so the lookup depends on that list being current.
             XenModelObject<Network> SelectedNetwork = networks[(string)NetworkComboBox.SelectedItem];
 
-            // The check is against the server's network, not the local one, so picking the network
-            // the VIF already has on the server does not rebuild the list.
-            if (TheModelVIF.Server.network.ServerOpaqueRef != SelectedNetwork.ServerOpaqueRef)
+            // The check is against the local network, so picking the network the VIF already has
+            // does not rebuild the list.
+            if (TheModelVIF.Local.network.ServerOpaqueRef != SelectedNetwork.ServerOpaqueRef)
             {
                 TheModelVIF.Local.network = new XenRef<Network>(SelectedNetwork);
                 BuildList();

@@ -1164,8 +1164,8 @@ namespace XenAdmin.SettingsPanels
         }
 
         /// <summary>
-        /// Gives each disk with a non-numeric userdevice the lowest number not taken by the numeric
-        /// rows before it in list order. Placeholder rows are not counted.
+        /// Gives each disk with a non-numeric userdevice the lowest number not taken by the rows
+        /// before it in list order. Placeholder rows are not counted.
         /// </summary>
         private void ForceUserdevicesToIntegers()
         {
@@ -1185,6 +1185,7 @@ namespace XenAdmin.SettingsPanels
 
 				int first_unused = findFirstUnused(device_in_use);
                 vbdr.VBD.Local.userdevice = first_unused.ToString();
+                markUsed(device_in_use, first_unused);
 			}
 		}
 
@@ -1327,10 +1328,16 @@ namespace XenAdmin.SettingsPanels
                         if (vdi != null && !vdi.Locked)
                         {
                             vdi.Locked = true;
-                            // Need to detach before you delete.
-                            DestroyVBD(session, vm, vbdr.VBD);
-                            VDI.destroy(session, vdiRef.ServerOpaqueRef);
-                            vdi.Locked = false;
+                            try
+                            {
+                                // Need to detach before you delete.
+                                DestroyVBD(session, vm, vbdr.VBD);
+                                VDI.destroy(session, vdiRef.ServerOpaqueRef);
+                            }
+                            finally
+                            {
+                                vdi.Locked = false;
+                            }
                         }
                     })
                 { VM = XenModelObject as XenModelObject<VM> }.RunAsync();

@@ -14,8 +14,10 @@ namespace XenAdmin.Tests
         public void FirstSyncDownloadsEverythingThenEventsBringChanges()
         {
             Session session = new Session(TestServer.Host);
-            session.login_with_password("root", "password");
             SyncAgent agent = new SyncAgent(session);
+            // A first download that fails is tried again by the next Sync.
+            Assert.Throws<Failure>(() => agent.Sync());
+            session.login_with_password("root", "password");
 
             XenObjectCollection all = agent.Sync();
             Assert.True(all.IsFirstSync);

@@ -53,6 +53,16 @@ namespace XenAdmin.Tests
                 VBD[] vbds = server.VBDs.Select(b => VBD.get_record(session, b)).ToArray();
                 Assert.Equal("Windows Server 2003 disk", VDI.get_record(session, vbds.Single(b => b.type == vbd_type.Disk).VDI).name_label);
                 Assert.Equal("w2k3-sp2.iso", VDI.get_record(session, vbds.Single(b => b.type == vbd_type.CD).VDI).name_label);
+
+                // On a pool whose default is dynamic placement, the host the wizard starts from is chosen.
+                XenConnection pool = TestServer.Connect(TestServer.Pool);
+                XenModelObject<Host> second = pool.XenModelObjectCollection.Host.Values.Single(h => h.Server.name_label == "lab-pool2");
+                NewVMWizard onPool = new NewVMWizard(pool, second);
+                onPool.Show();
+                Assert.Same(second, ((Wizards.NewVMWizard_Pages.AffinityPicker)typeof(NewVMWizard).GetField("affinityPicker",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(onPool)).Affinity);
+                onPool.Close();
+                pool.Disconnect();
             }
             finally
             {

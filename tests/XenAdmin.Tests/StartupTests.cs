@@ -1,5 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using XenAdmin.Actions;
 using XenAdmin.Dialogs;
 using XenAdmin.Network;
@@ -19,6 +25,63 @@ namespace XenAdmin.Tests
             Assert.Equal("Build Server", AutomatedTests.TestParameters["vm"]);
             Assert.Equal("a=b.xva", AutomatedTests.TestParameters["filename"]);
             AutomatedTests.TestParameters.Clear();
+        }
+
+        [Fact]
+        public void SelfTestRunOfOneTestEndsWithTheResultsClosed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "XenAdmin.exe") + "\" testname=GetUpdates")
+                { WorkingDirectory = folder, UseShellExecute = false };
+            using (Process run = Process.Start(start))
+            {
+                bool exited = run.WaitForExit(60000);
+                if (!exited)
+                    run.Kill();
+                Assert.True(exited);
+            }
+            XElement group = XDocument.Load(Path.Combine(folder, AutomatedTests.RESULTSFILE)).Root.Element("group");
+            Assert.Equal(new[] { "GetUpdates()", "ExitApplication()" }, group.Elements("test").Select(t => (string)t.Element("name")).ToArray());
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void SelfTestExportThatFailsIsWrittenAsAFailure()
+        {
+            TabTests.WithWindow((window, c) =>
+            {
+                AutomatedTests.log = log4net.LogManager.GetLogger(typeof(AutomatedTests));
+                AutomatedTests.TestParameters["vm"] = "Build Server";
+                AutomatedTests.TestParameters["filename"] = Path.Combine(Path.GetTempPath(), "R&D " + Path.GetRandomFileName(), "export.xva");
+                SetStatic("TestExecutors", new Dictionary<string, string> { { "ExportVM", "TestExportVM" } });
+                SetStatic("TestDependencies", new Dictionary<string, string[]> { { "ExportVM", new string[0] } });
+                SetStatic("TestResults", new Dictionary<string, bool>());
+                AutomatedTests.testStack = new Stack<string>(new[] { "ExportVM" });
+                File.WriteAllText(AutomatedTests.RESULTSFILE, "<results>");
+                MethodInfo tick = typeof(AutomatedTests).GetMethod("RunDebugTests", BindingFlags.NonPublic | BindingFlags.Static);
+                try
+                {
+                    TestServer.WaitUntil(() =>
+                    {
+                        tick.Invoke(null, new object[] { null, EventArgs.Empty });
+                        return AutomatedTests.testStack.Count == 0;
+                    });
+                    XElement test = XDocument.Parse(File.ReadAllText(AutomatedTests.RESULTSFILE) + "</results>").Root.Element("test");
+                    Assert.Equal("Fail", (string)test.Element("state"));
+                    Assert.Contains("R&D", (string)test.Element("log"));
+                }
+                finally
+                {
+                    AutomatedTests.TestParameters.Clear();
+                    File.Delete(AutomatedTests.RESULTSFILE);
+                }
+            }, TestServer.Host);
+        }
+
+        private static void SetStatic(string name, object value)
+        {
+            typeof(AutomatedTests).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace XenAdmin.Tests
         /// <summary>
         /// Runs body with a main window connected to the given stand-in servers.
         /// </summary>
-        private static void WithWindow(Action<MainWindow, XenConnection[]> body, params string[] servers)
+        internal static void WithWindow(Action<MainWindow, XenConnection[]> body, params string[] servers)
         {
             using (var window = new MainWindow())
             {
@@ -179,9 +179,13 @@ namespace XenAdmin.Tests
                 Session session = c[0].NewSession();
                 var template = VM.get_all_records(session).First(p => p.Value.is_a_template && p.Value.name_label.StartsWith("Debian"));
                 XenRef<VM> vmRef = VM.clone(session, template.Key, "storage tab test");
+                XenRef<VBD> own = VM.get_record(session, vmRef).VBDs.First(b => VBD.get_record(session, b).type == vbd_type.Disk);
+                VBD named = VBD.get_record(session, own);
+                named.userdevice = "xvda";
+                named.SaveChanges(session, own.ServerOpaqueRef, VBD.get_record(session, own));
                 XenRef<SR> local = SR.get_all_records(session).First(p => p.Value.name_label == "Local storage").Key;
                 XenRef<VDI> second = new XenRef<VDI>(new VDI { name_label = "second", SR = local, virtual_size = 1L << 30, type = vdi_type.user }.SaveChanges(session, null, null));
-                new VBD { VM = vmRef, VDI = second, userdevice = "1", mode = vbd_mode.RW, type = vbd_type.Disk }.SaveChanges(session, null, null);
+                new VBD { VM = vmRef, VDI = second, userdevice = "xvdb", mode = vbd_mode.RW, type = vbd_type.Disk }.SaveChanges(session, null, null);
                 XenModelObject<VM> vm = null;
                 TestServer.WaitUntil(() => (vm = c[0].Resolve(vmRef)) != null && c[0].ResolveAll(vm.Server.VBDs).Count == 3 && FindNode(window.treeView.Nodes[0], vm) != null);
 
@@ -191,6 +195,10 @@ namespace XenAdmin.Tests
                 Assert.Equal(2, rows.Count);
                 Assert.DoesNotContain(rows, vdi => vdi == null);
                 Assert.Equal("second", rows[1].Server.name_label);
+
+                // Disks with no device number are numbered apart, as adding a disk does first.
+                panel.FindSpareUserdevice();
+                Assert.Equal(new[] { "0", "1" }, panel.TheHeaderListBox.Items.Select(i => Field<XenModelObject<VBD>>(i.TheObject, "VBD").Local.userdevice).ToArray());
 
                 // The edit reaches only the selected disk, not the one selected before.
                 panel.TheHeaderListBox.SelectedIndex = 1;
@@ -218,13 +226,26 @@ namespace XenAdmin.Tests
                 TestServer.WaitUntil(() => rows[0].Server.name_label == "edited disk");
                 Assert.Contains(c[0].XenModelObjectCollection.VDI.Values, d => d.Local.name_label == "Build Server scratch");
 
+                // A delete that the server refuses, the disk being in use elsewhere, leaves it unlocked.
+                XenRef<VBD> elsewhere = new XenRef<VBD>(new VBD { VM = new XenRef<VM>(VMNamed(c[0], "Debian Web")), VDI = new XenRef<VDI>(rows[0]),
+                    userdevice = "7", mode = vbd_mode.RO, type = vbd_type.Disk }.SaveChanges(session, null, null));
+                VBD.plug(session, elsewhere);
+                Actions.AsyncAction removal = null;
+                EventHandler started = delegate(object s, EventArgs e) { removal = (Actions.AsyncAction)s; };
+                Actions.AsyncAction.NewAction += started;
                 panel.TheHeaderListBox.SelectedIndex = 0;
                 ConfirmNextMessageBox();
                 MainWindowTests.Click(panel, "RemoveDriveButton_Click");
-                TestServer.WaitUntil(() => c[0].Resolve(new XenRef<VDI>(rows[0].ServerOpaqueRef)) == null);
-                Assert.Single(c[0].ResolveAll(vm.Server.VBDs));
+                Actions.AsyncAction.NewAction -= started;
+                TestServer.WaitUntil(() => removal != null && removal.IsCompleted);
+                Assert.False(removal.Succeeded);
+                Assert.False(rows[0].Locked);
+                TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VBDs).Count == 1);
 
                 VM.destroy(session, vmRef);
+                VBD.unplug(session, elsewhere);
+                VBD.destroy(session, elsewhere);
+                VDI.destroy(session, new XenRef<VDI>(rows[0]));
                 VDI.destroy(session, second);
             }, TestServer.Host);
         }
@@ -279,6 +300,19 @@ namespace XenAdmin.Tests
                 var list = Field<Controls.HeaderListBox>(panel, "TheHeaderListBox");
                 Assert.Equal(2, list.Items.Count);
                 Assert.Equal("Network 1", (string)list.grid.Rows[1].Cells[2].Value);
+
+                // Picking another network, then the first one again, leaves the first one.
+                list.SelectedIndex = 1;
+                ComboBox networks = Field<ComboBox>(panel, "NetworkComboBox");
+                networks.SelectedItem = "Network 0";
+                networks.SelectedItem = "Network 1";
+                Assert.Equal(net1.ServerOpaqueRef, c[0].Resolve(new XenRef<VIF>(second)).Local.network.ServerOpaqueRef);
+
+                // A removal not applied is dropped when another VM is shown.
+                MainWindowTests.Click(panel, "RemoveNetworkButton_Click");
+                Select(window, VMNamed(c[0], "Debian Web"));
+                Select(window, vm);
+                Assert.Equal(2, list.Items.Count);
 
                 list.SelectedIndex = 1;
                 MainWindowTests.Click(panel, "RemoveNetworkButton_Click");

@@ -61,6 +61,14 @@ namespace XenAdmin.Tests
             Assert.Equal(name, vdi.name_label);
             Assert.Equal(2L << 30, vdi.virtual_size);
             Assert.Equal("Local storage", SR.get_record(session, vdi.SR).name_label);
+
+            // With no repository to offer, Next stays off on the location page.
+            var none = new NewDiskWizard(new XenConnection(TestServer.Host, "root", "password"), vm, device);
+            none.Show();
+            Field<TextBox>(none, "textBoxName").Text = name;
+            none.buttonNext.PerformClick();
+            Assert.False(none.buttonNext.Enabled);
+            none.Close();
         }
 
         [Fact]

@@ -95,7 +95,8 @@ namespace XenAdmin.Wizards.NewVMWizard_Pages
                 if (affinity == null && connection.XenModelObjectCollection.Host.Count > 0)
                     this.affinity = new List<XenModelObject<Host>>(connection.XenModelObjectCollection.Host.Values)[0];
 
-                ChooseServerDynamicallyRadioButton.Text += ConnectionErrorMessages.NEW_VM_WIZARD_NO_SHARED_STORAGE_WARNING;
+                if (!ChooseServerDynamicallyRadioButton.Text.EndsWith(ConnectionErrorMessages.NEW_VM_WIZARD_NO_SHARED_STORAGE_WARNING))
+                    ChooseServerDynamicallyRadioButton.Text += ConnectionErrorMessages.NEW_VM_WIZARD_NO_SHARED_STORAGE_WARNING;
             }
         }
 
@@ -137,12 +138,14 @@ namespace XenAdmin.Wizards.NewVMWizard_Pages
                 }
 
             // When neither matches, dynamic placement is checked, which also makes Affinity return
-            // null.
+            // null; when one does, the specific-server choice is checked.
             if (!ok)
             {
                 this.AvailableServersRadioButton.Checked = false;
                 this.ChooseServerDynamicallyRadioButton.Checked = true;
             }
+            else
+                this.AvailableServersRadioButton.Checked = true;
         }
 
         private void AvailableServersRadioButton_CheckedChanged(object sender, EventArgs e)
