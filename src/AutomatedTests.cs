@@ -2559,11 +2559,10 @@ namespace XenAdmin
                 }
 
                 XenModelObject<VM> vm = (XenModelObject<VM>)xmo;
-                // Sparse export (last argument true). It is kept in activeAction before RunAsync so
-                // the polling ticks can see its completion.
-                AsyncAction action = new ExportVmAction(vm.Connection, null, vm, AutomatedTests.TestParameters["filename"], true);
-                activeAction = action;
-                action.RunAsync();
+                // Sparse export (last argument true). It is kept in activeAction so the polling
+                // ticks can see its completion.
+                activeAction = new ExportVmAction(vm.Connection, null, vm, AutomatedTests.TestParameters["filename"], true);
+                activeAction.RunAsync();
             }
 
             /// <summary>
