@@ -378,7 +378,7 @@ namespace XenAdmin
             {
                 // Peek, not Pop. The executor decides when the test is finished by popping it
                 // itself.
-                testInProgress = (String)testStack.Peek();
+                testInProgress = testStack.Peek();
                 if (TestDependencies[testInProgress].Length > 0)
                 {
                     bool testsPushed = false;
@@ -871,8 +871,6 @@ namespace XenAdmin
                 {
                     if (testActive == null)
                     {
-                        // target is not used after this cast.
-                        XenModelObject<Host> target = (XenModelObject<Host>)xmo;
                         if (!AutomatedTests.TestParameters.ContainsKey("filename"))
                             AutomatedTests.TestParameters.Add("filename", AutomatedTests.test_export_filename);
                         if (!File.Exists(AutomatedTests.TestParameters["filename"]))
@@ -1662,7 +1660,7 @@ namespace XenAdmin
                     {
                         if (AutomatedTests.TestParameters.ContainsKey("test_sr_type"))
                         {
-                            testContext = (String)AutomatedTests.TestParameters["test_sr_type"];
+                            testContext = AutomatedTests.TestParameters["test_sr_type"];
                             log.Debug("AutomatedTests: SR Creation - SR Type - " + testContext);
                         }
 

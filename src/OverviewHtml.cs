@@ -407,8 +407,7 @@ namespace XenAdmin
             Dictionary<string, double> data = vmMetrics.Server.VCPUs_utilisation;
             foreach (double value in data.Values)
             {
-                double v = (double)value;
-                total += v;
+                total += value;
                 count++;
             }
 

@@ -95,7 +95,7 @@ namespace XenAdmin.Wizards
             // These casts throw InvalidCastException if the selection is not a network or the
             // wizard object is not a VM.
             XenModelObject<XenAPI.Network> networkObj = (XenModelObject<XenAPI.Network>)pageNetworkLocation.SelectedNetworkLocationObject;
-            bool autoGen = (bool)pageNetworkLocation.isAutoGenMacAddress;
+            bool autoGen = pageNetworkLocation.isAutoGenMacAddress;
 
              XenModelObject<VIF> VIFObj = new XenModelObject<VIF>(_XenModelObject.Connection);
              // The lowest free device slot, as a decimal string.
