@@ -439,9 +439,9 @@ namespace XenAdmin
             if (vmMetrics == null)
                 return false;
 
-            DateTime max = vmMetrics.Server.start_time;
+            DateTime startTime = vmMetrics.Server.start_time;
             DateTime now = DateTime.Now.ToUniversalTime();
-            TimeSpan span = now.Subtract(max);
+            TimeSpan span = now.Subtract(startTime);
             return span.TotalSeconds > 120;
         }
 

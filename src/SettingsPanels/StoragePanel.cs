@@ -720,10 +720,10 @@ namespace XenAdmin.SettingsPanels
                 vm.Connection.XenModelObjectCollection.VBD.CollectionChanged -= VBD_CollectionChanged;
                 vm.Connection.XenModelObjectCollection.VBD.CollectionChanged += VBD_CollectionChanged;
 
-				// Tracks which device numbers the listed disks use. allart turns false as soon as
+				// Tracks which device numbers the listed disks use. allNumeric turns false as soon as
 				// one userdevice is not numeric.
 				List<bool> used_userdevice = new List<bool>();
-				bool allart = true;
+				bool allNumeric = true;
 
 				foreach (XenRef<VBD> vbdref in vm.Local.VBDs)
 				{
@@ -786,7 +786,7 @@ namespace XenAdmin.SettingsPanels
 						}
 						else
 						{
-							allart = false;
+							allNumeric = false;
 						}
 					}
 				}
@@ -794,7 +794,7 @@ namespace XenAdmin.SettingsPanels
                 // Placeholder rows are added only when every listed disk has a numeric userdevice.
                 // They fill each gap below the highest used device except 3. Example: disks on 0,
                 // 1 and 4 give one placeholder, for 2.
-                if (allart)
+                if (allNumeric)
 				{
 					for (int i = 0; i < used_userdevice.Count; i++)
 					{
