@@ -132,8 +132,8 @@ namespace XenAdmin
 
         private static void RenderPoolOverview(StringBuilder html, string imageBase, XenConnection connection, XenModelObject<Pool> pool)
         {
-            // The pool row has only five cells, and it shows the connection's name and description
-            // rather than the pool object's.
+            // The pool row leaves its four stats cells empty, and it shows the connection's name and
+            // description rather than the pool object's.
             string icon = "";
             if (connection.IsConnected)
                 icon = "poolconnected_16.png";
