@@ -966,6 +966,8 @@ namespace XenAdmin.SettingsPanels
                             DescTextBox.Clear();
                             ReadOnlyCheckbox.Checked = false;
                             SizeTextBox.Text = ConnectionErrorMessages.STORAGE_NA;
+                            SizeTextBox.Visible = true;
+                            numericUpDownSize.Visible = false;
                             DetachButton.Enabled = false;
                             RemoveDriveButton.Enabled = false;
                         }
@@ -1011,6 +1013,9 @@ namespace XenAdmin.SettingsPanels
                     else if (o is XenModelObject<SR>)
                     {
                         XenModelObject<SR> sr = (XenModelObject<SR>)TheHeaderListBox.SelectedItem;
+                        NameTextBox.Enabled = true;
+                        DescTextBox.Enabled = true;
+                        SizeTextBox.Enabled = true;
                         NameTextBox.DataBindings.Clear();
                         NameTextBox.DataBindings.Add(BindingUtility.CreateBinding("Text", sr.Local, "name_label"));
                         DescTextBox.DataBindings.Clear();

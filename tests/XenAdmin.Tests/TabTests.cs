@@ -242,6 +242,18 @@ namespace XenAdmin.Tests
                 Assert.False(rows[0].Locked);
                 TestServer.WaitUntil(() => c[0].ResolveAll(vm.Server.VBDs).Count == 1);
 
+                // A placeholder row for the free Disk 0 has no spinner, and leaves a host's SR names editable.
+                XenRef<VBD> onOne = new XenRef<VBD>(new VBD { VM = vmRef, VDI = second, userdevice = "1", mode = vbd_mode.RW, type = vbd_type.Disk }.SaveChanges(session, null, null));
+                TestServer.WaitUntil(() => panel.TheHeaderListBox.Items.Count == 2);
+                window.TheTabControl.SelectedTab = window.TabPageStorage;
+                panel.TheHeaderListBox.SelectedIndex = 1;
+                panel.TheHeaderListBox.SelectedIndex = 0;
+                Assert.True(Field<bool>(panel.TheHeaderListBox.Items[0].TheObject, "missing"));
+                Assert.False(Field<NumericUpDown>(panel, "numericUpDownSize").Visible);
+                Select(window, c[0].XenModelObjectCollection.Host.Values.Single());
+                Assert.True(name.Enabled);
+                VBD.destroy(session, onOne);
+
                 VM.destroy(session, vmRef);
                 VBD.unplug(session, elsewhere);
                 VBD.destroy(session, elsewhere);
