@@ -987,8 +987,10 @@ namespace XenAdmin.SettingsPanels
                                 decimal value = Convert.ToDecimal(vdi.Local.virtual_size / 1024L / 1024L / 1024L);
                                 SizeTextBox.Visible = false;
                                 numericUpDownSize.Visible = true;
+                                numericUpDownSize.ValueChanged -= numericUpDownSize_ValueChanged;
                                 numericUpDownSize.Minimum = value;
                                 numericUpDownSize.Value = value;
+                                numericUpDownSize.ValueChanged += numericUpDownSize_ValueChanged;
                             }
                             else
                             {

@@ -184,7 +184,7 @@ namespace XenAdmin.Tests
                 named.userdevice = "xvda";
                 named.SaveChanges(session, own.ServerOpaqueRef, VBD.get_record(session, own));
                 XenRef<SR> local = SR.get_all_records(session).First(p => p.Value.name_label == "Local storage").Key;
-                XenRef<VDI> second = new XenRef<VDI>(new VDI { name_label = "second", SR = local, virtual_size = 1L << 30, type = vdi_type.user }.SaveChanges(session, null, null));
+                XenRef<VDI> second = new XenRef<VDI>(new VDI { name_label = "second", SR = local, virtual_size = 21L << 29, type = vdi_type.user }.SaveChanges(session, null, null));
                 new VBD { VM = vmRef, VDI = second, userdevice = "xvdb", mode = vbd_mode.RW, type = vbd_type.Disk }.SaveChanges(session, null, null);
                 XenModelObject<VM> vm = null;
                 TestServer.WaitUntil(() => (vm = c[0].Resolve(vmRef)) != null && c[0].ResolveAll(vm.Server.VBDs).Count == 3 && FindNode(window.treeView.Nodes[0], vm) != null);
@@ -250,6 +250,13 @@ namespace XenAdmin.Tests
                 panel.TheHeaderListBox.SelectedIndex = 0;
                 Assert.True(Field<bool>(panel.TheHeaderListBox.Items[0].TheObject, "missing"));
                 Assert.False(Field<NumericUpDown>(panel, "numericUpDownSize").Visible);
+                // Selecting a 10.5 GiB disk and renaming it leaves its size alone.
+                panel.TheHeaderListBox.SelectedIndex = 1;
+                name.Text = "half disk";
+                panel.ValidateChildren();
+                MainWindowTests.Click(panel, "ApplySettingsButton_Click");
+                TestServer.WaitUntil(() => VDI.get_record(session, second).name_label == "half disk");
+                Assert.Equal(21L << 29, VDI.get_record(session, second).virtual_size);
                 Select(window, c[0].XenModelObjectCollection.Host.Values.Single());
                 Assert.True(name.Enabled);
                 VBD.destroy(session, onOne);
